@@ -1,0 +1,258 @@
+#region Using Directives
+
+using System;
+using System.Net.Sockets;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using System.Runtime.InteropServices;
+
+#endregion
+
+namespace BravaRio
+{
+    /// <summary>
+    /// This class encapsulates the "ReqSFLoggedOut" message.
+    /// </summary>
+    [XmlRoot("ReqSFLoggedOut")]
+    public class CReqSFLoggedOut : IXMLMessageInterface, IDisposable
+    {
+        /// <summary>
+        /// Soft Phone ID.
+        /// </summary>
+        [XmlElement("SFID", IsNullable = false)]
+        public string m_hStrSoftPhoneId;
+
+        /// <summary>
+        /// Request ID.
+        /// </summary>
+        [XmlElement("ReqID", IsNullable = false)]
+        public string m_hStrRequestId;
+
+        #region Constructor
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public CReqSFLoggedOut()
+        {
+            // Starting empty instead of null keeps isReqIDValid false until setRequestID, and lets
+            // write print empty elements.
+            m_hStrRequestId = string.Empty;
+            m_hStrSoftPhoneId = string.Empty;
+        }
+
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Sets the message's ID.
+        /// </summary>
+        /// <param name="f_hStrRequestID">Message ID.</param>
+        public void setRequestID(
+            string f_hStrRequestID)
+        {
+            m_hStrRequestId = f_hStrRequestID;
+        }
+
+        /// <summary>
+        /// Set the Soft Phone ID.
+        /// </summary>
+        /// <param name="f_hStrSoftPhoneId">Soft Phone ID.</param>
+        public void setSoftphoneID(
+            string f_hStrSoftPhoneId)
+        {
+            m_hStrSoftPhoneId = f_hStrSoftPhoneId;
+        }
+
+        /// <summary>
+        /// Writes the request to the output stream.
+        /// </summary>
+        /// <param name="f_hWriter">Target output stream.</param>
+        public virtual void write(
+            TextWriter f_hWriter)
+        {
+            // The XML is hand-built and values go in unescaped, so an ID holding '<' or '&' gives
+            // malformed text. send serializes the object instead.
+            f_hWriter.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
+            f_hWriter.WriteLine(string.Format("<{0}>", "ReqSFLoggedOut"));
+            // SFID comes before ReqID, which matches the field declaration order the serializer
+            // uses in send.
+            f_hWriter.WriteLine(string.Format("<SFID>{0}</SFID>", m_hStrSoftPhoneId));
+            f_hWriter.WriteLine(string.Format("<ReqID>{0}</ReqID>", m_hStrRequestId));
+            f_hWriter.WriteLine(string.Format("</{0}>", "ReqSFLoggedOut"));
+        }
+
+        /// <summary>
+        /// Displays the message exchanged with the server in the UI.
+        /// </summary>
+        /// <param name="f_hStrSentString">Contains the message exchanged with the server..</param>
+        public virtual void showInUI(
+                    ref List<string> f_hStrSentString)
+        {
+            // A null list is skipped. Otherwise entries are appended to what the list already
+            // holds.
+            if (null == f_hStrSentString)
+            {
+                return;
+            }
+
+            // These entries are the same lines write emits, one per list entry.
+            f_hStrSentString.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
+            f_hStrSentString.Add(string.Format("<{0}>", "ReqSFLoggedOut"));
+            f_hStrSentString.Add(string.Format("<SFID>{0}</SFID>", m_hStrSoftPhoneId));
+            f_hStrSentString.Add(string.Format("<ReqID>{0}</ReqID>", m_hStrRequestId));
+            f_hStrSentString.Add(string.Format("</{0}>", "ReqSFLoggedOut"));
+        }
+
+        /// <summary>
+        /// Sends the request to the server.
+        /// </summary>
+        /// <param name="f_hClientSocket">Handle to server's socket.</param>
+        /// <param name="f_hStrMessage">[out] Message indicating request's results.</param>
+        /// <returns>true if the request was sent successfully and false if not.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool send(
+            Socket f_hClientSocket,
+            ref string f_hStrMessage)
+        {
+            bool bnRetVal = false;
+
+            // A null or disconnected socket makes this return false without sending, with the last
+            // Win32 error code as text in f_hStrMessage.
+            if (null == f_hClientSocket
+                || false == f_hClientSocket.Connected)
+            {
+                f_hStrMessage = Convert.ToString(Marshal.GetLastWin32Error()).ToUpper();
+            }
+            else
+            {
+                // The concrete type is passed so serialization uses the ReqSFLoggedOut root.
+                bnRetVal = CXMLUtilities.sendObject(
+                f_hClientSocket,
+                    this,
+                    typeof(CReqSFLoggedOut),
+                    ref f_hStrMessage);
+            }
+
+            return bnRetVal;
+        }
+
+        /// <summary>
+        /// Determines if the request was successful.
+        /// </summary>
+        /// <returns>true if the request was successful and false if not.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isSuccessful()
+        {
+            // This notice has no return code, so success is always reported.
+            bool bnRetVal = true;
+
+            return bnRetVal;
+        }
+
+        /// <summary>
+        /// Gets the current Soft Phone ID.
+        /// </summary>
+        /// <returns>The current Soft Phone ID.</returns>
+        public virtual string getSoftphoneID()
+        {
+            string strRetVal = m_hStrSoftPhoneId;
+
+            return strRetVal;
+        }
+
+        /// <summary>
+        /// Determines if the request's ID is valid.
+        /// </summary>
+        /// <returns>true if the request's ID is valid and false if not .</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool isReqIDValid()
+        {
+            bool bnRetVal;
+
+            // Null and empty are invalid. Any other text, whitespace included, passes.
+            if (string.IsNullOrEmpty(m_hStrRequestId))
+            {
+                bnRetVal = false;
+            }
+            else
+            {
+                bnRetVal = true;
+            }
+
+            return bnRetVal;
+        }
+
+        /// <summary>
+        /// Determines the messages's category.
+        /// </summary>
+        /// <returns>the message's category.</returns>
+        public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
+        {
+            // This notice is always reported as NO_CATEGORY.
+            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.NO_CATEGORY;
+
+            return enRetVal;
+        }
+
+        /// <summary>
+        /// Gets the request's ID.
+        /// </summary>
+        /// <returns>the request's ID</returns>
+        public virtual string getRequestID()
+        {
+            string strRetVal = m_hStrRequestId;
+
+            return strRetVal;
+        }
+
+        /// <summary>
+        /// Gets the response's ID.
+        /// </summary>
+        /// <returns>the response's ID</returns>
+        public virtual string getResponseID()
+        {
+            string strRetVal = String.Empty;
+
+            return strRetVal;
+        }
+
+        #endregion
+
+        #region Cleanup
+
+        /// <summary>
+        /// Releases managed resources.
+        /// </summary>
+        private void releaseManagedResources()
+        {
+        }
+
+        /// <summary>
+        /// Release resources.
+        /// </summary>
+        /// <param name="f_bnDisposing">true when called from Dispose().</param>
+        protected virtual void Dispose(
+            [MarshalAs(UnmanagedType.U1)]bool f_bnDisposing)
+        {
+            // Nothing is held, so disposing only follows the standard pattern.
+            if (f_bnDisposing)
+            {
+                releaseManagedResources();
+            }
+        }
+
+        /// <summary>
+        /// Dispose allocated resources.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}
