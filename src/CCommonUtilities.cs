@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HSInterface;
 using PeltezaHeadset;
 using System.Windows.Forms;
 using TortaDex;

@@ -246,6 +246,11 @@ namespace BravaRio
         [XmlElement("ReturnCode")]
         public int m_nReturnCode;
 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckActiveDeviceChanged));
+        }
     }
 
     /// <summary>
@@ -439,6 +444,11 @@ namespace BravaRio
         [XmlElement("ReturnCode")]
         public int m_nReturnCode;
 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckTerminateConnection));
+        }
     }
 
     /// <summary>
@@ -625,6 +635,11 @@ namespace BravaRio
         [XmlElement("HeadsetPath", IsNullable = false)]
         public string m_hStrHeadsetPath;
 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtCallOnHold));
+        }
     }
 
     /// <summary>
@@ -801,6 +816,11 @@ namespace BravaRio
         [XmlElement("HeadsetPath", IsNullable = false)]
         public string m_hStrHeadsetPath;
 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtHeadsetConnected));
+        }
     }
 
     /// <summary>
@@ -969,6 +989,11 @@ namespace BravaRio
 
         [XmlElement("HeadsetPath", IsNullable = false)]
         public string m_hStrHeadsetPath;
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtHeadsetDisconnected));
+        }
     }
 
     /// <summary>
@@ -1147,5 +1172,10 @@ namespace BravaRio
         [XmlElement("HeadsetPath", IsNullable = false)]
         public string m_hStrHeadsetPath;
 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtHeldCallResumed));
+        }
     }
 }

@@ -253,5 +253,10 @@ namespace BravaRio
              // Take yourself off the finalization queue
              GC.SuppressFinalize(this);
         } 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckCallEnded));
+        }
     }
 }

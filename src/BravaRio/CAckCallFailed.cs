@@ -254,5 +254,10 @@ namespace BravaRio
              // Take yourself off the finalization queue
              GC.SuppressFinalize(this);
         } 
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckCallFailed));
+        }
     }
 }

@@ -179,5 +179,10 @@ namespace BravaRio
             string str = "";
             return str;
         }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckEndConfCall));
+        }
     }
 }

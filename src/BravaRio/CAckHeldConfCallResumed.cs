@@ -178,5 +178,10 @@ namespace BravaRio
             string str = "";
             return str;
         }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckHeldConfCallResumed));
+        }
     }
 }

@@ -177,5 +177,10 @@ namespace BravaRio
             string str = "";
             return str;
         }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckInCallAccepted));
+        }
     }
 }

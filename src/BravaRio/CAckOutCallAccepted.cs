@@ -181,5 +181,10 @@ namespace BravaRio
 		private void releaseResources()
 		{
 		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CAckOutCallAccepted));
+		}
 	}
 }

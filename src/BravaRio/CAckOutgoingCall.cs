@@ -177,5 +177,10 @@ namespace BravaRio
 		private void releaseResources()
 		{
 		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CAckOutgoingCall));
+		}
 	}
 }

@@ -174,5 +174,10 @@ namespace BravaRio
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CAckUnmuteHeadset));
+        }
     }
 }

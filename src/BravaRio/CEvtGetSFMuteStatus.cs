@@ -147,5 +147,10 @@ namespace BravaRio
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtGetSFMuteStatus));
+        }
     }
 }

@@ -158,5 +158,10 @@ namespace BravaRio
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtInCallAccepted));
+        }
     }
 }

@@ -14,7 +14,7 @@ namespace BravaRio
     /// write and showInUI.
     /// </summary>
     [System.Xml.Serialization.XmlRoot("EvtInCallRejected")]
-    public class CEvtInCallRejected : BravaRio.IXMLMessageInterface, System.IDisposable
+    public class CEvtInCallRejected : IXMLMessageInterface, System.IDisposable
     {
         [XmlElement("SFID", IsNullable = false)]
         public string m_hStrSoftPhoneId;
@@ -168,6 +168,11 @@ namespace BravaRio
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtInCallRejected));
         }
     }
 }

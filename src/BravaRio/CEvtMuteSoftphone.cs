@@ -14,7 +14,7 @@ namespace BravaRio
     /// showInUI.
     /// </summary>
     [System.Xml.Serialization.XmlRoot("EvtMuteSoftphone")]
-    public class CEvtMuteSoftphone : BravaRio.IXMLMessageInterface, System.IDisposable
+    public class CEvtMuteSoftphone : IXMLMessageInterface, System.IDisposable
     {
         [XmlElement("SFID", IsNullable = false)]
         public string m_hStrSoftPhoneId;
@@ -156,6 +156,11 @@ namespace BravaRio
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtMuteSoftphone));
         }
     }
 }

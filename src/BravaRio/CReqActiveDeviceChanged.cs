@@ -175,5 +175,10 @@ namespace BravaRio
 			System.GC.SuppressFinalize(this);
 		}
 		#endregion
+
+        public virtual byte[] getMessageString()
+        {
+               return CXMLUtilities.getMessageString(this, typeof(CReqActiveDeviceChanged));
+        }
 	}
 }

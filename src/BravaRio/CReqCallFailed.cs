@@ -360,5 +360,10 @@ namespace BravaRio
 
 #endregion methods
 
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqCallFailed));
+		}
 	}	// class CReqCallFailed
 }	// namespace BravaRio

@@ -252,5 +252,10 @@ namespace BravaRio
         }
 
         #endregion
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CReqDisableLogging));
+        }
     }
 }

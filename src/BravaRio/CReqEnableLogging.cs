@@ -312,5 +312,10 @@ namespace BravaRio
         #endregion methods
 
 
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqEnableLogging));
+		}
 	}	// class CReqEnableLogging
 }	// namespace BravaRio

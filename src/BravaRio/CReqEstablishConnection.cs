@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using System.IO;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
-using LogManager;
 using XmlDefines;
 
 namespace BravaRio
@@ -401,5 +400,10 @@ namespace BravaRio
             GC.SuppressFinalize(this);
         }
         #endregion
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CReqEstablishConnection));
+        }
     }
 }

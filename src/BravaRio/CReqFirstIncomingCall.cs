@@ -329,5 +329,10 @@ namespace BravaRio
 
 		#endregion methods
 
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqFirstIncomingCall));
+		}
 	}	// class CReqFirstIncomingCall
 }	// namespace BravaRio

@@ -323,5 +323,10 @@ namespace BravaRio
 
 
 		#endregion methods
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqInCallAccepted));
+		}
 	}	// class CReqInCallAccepted
 }	// namespace BravaRio

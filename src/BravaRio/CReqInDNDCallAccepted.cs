@@ -324,5 +324,10 @@ namespace BravaRio
 
 #endregion methods
 
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqInDNDCallAccepted));
+		}
 	}	// class CReqInDNDCallAccepted
 }	// namespace BravaRio

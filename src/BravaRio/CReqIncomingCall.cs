@@ -332,5 +332,10 @@ namespace BravaRio
 
 		#endregion methods
 
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqIncomingCall));
+		}
 	}	// class CReqIncomingCall
 }	// namespace BravaRio

@@ -253,5 +253,10 @@ namespace BravaRio
         }
 
         #endregion
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CReqMuteHeadset));
+        }
     }
 }

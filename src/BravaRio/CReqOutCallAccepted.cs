@@ -193,5 +193,10 @@ namespace BravaRio
 			System.GC.SuppressFinalize(this);
 		}
 		#endregion
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqOutCallAccepted));
+		}
 	}
 }

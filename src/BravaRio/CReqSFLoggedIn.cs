@@ -260,5 +260,10 @@ namespace BravaRio
         }
 
         #endregion
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CReqSFLoggedIn));
+        }
     }
 }

@@ -254,5 +254,10 @@ namespace BravaRio
         }
 
         #endregion
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CReqSFLoggedOut));
+        }
     }
 }

@@ -261,5 +261,10 @@ namespace BravaRio
         }
 
         #endregion
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CReqTerminateConnection));
+        }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Xml.Serialization;
-using LogManager;
 using XmlDefines;
 
 namespace BravaRio
@@ -241,5 +240,10 @@ namespace BravaRio
             GC.SuppressFinalize(this);
         }
         #endregion Desctructor
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CRespRedialLastUser));
+        }
     }
 }

@@ -158,6 +158,11 @@ namespace BravaRio
   }
 
   #endregion Dispose Pattern
+
+  public virtual byte[] getMessageString()
+  {
+   return CXMLUtilities.getMessageString(this, typeof(CEvtListenerClosed));
+  }
  }
 
 
@@ -308,6 +313,11 @@ namespace BravaRio
   }
 
   #endregion Dispose Pattern
+
+  public virtual byte[] getMessageString()
+  {
+   return CXMLUtilities.getMessageString(this, typeof(CEvtInCallAcceptedOnOffhook));
+  }
  }
 
 

@@ -149,6 +149,11 @@ namespace BravaRio
 			// Suppressing finalization does no harm here, because the class declares no finalizer.
 			GC.SuppressFinalize(this);
 		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqConfCallOnHold));
+		}
 	}
 	/// <summary>
 	/// Request to resume a held call, keyed by CallID. It follows the same rules as
@@ -261,6 +266,11 @@ namespace BravaRio
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqHeldCallResumed));
+		}
 	}
 	/// <summary>
 	/// Request to resume a held conference, keyed by ConfID. It has the same shape as
@@ -367,6 +377,11 @@ namespace BravaRio
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqHeldConfCallResumed));
+		}
 	}
 	/// <summary>
 	/// Request to hold a single call, keyed by CallID. It has the same layout as
@@ -471,6 +486,11 @@ namespace BravaRio
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqCallHeld));
 		}
 	}
 	/// <summary>
@@ -597,6 +617,11 @@ namespace BravaRio
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqOutgoingCall));
+		}
 	}
 	/// <summary>
 	/// Request to start a conference, identified by ConfID. It has the same layout as
@@ -708,6 +733,11 @@ namespace BravaRio
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		public virtual byte[] getMessageString()
+		{
+			return CXMLUtilities.getMessageString(this, typeof(CReqStartConfCall));
 		}
 	}
 }

@@ -1,12 +1,10 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using HSInterface;
 using PeltezaHeadset;
 using PeltezaLogManager;
 using TortaDex;
 using ZalveLin;
-using PelteZaHSException;
 
 namespace RalleVex
 {

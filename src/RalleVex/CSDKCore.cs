@@ -8,12 +8,8 @@ using System.Windows.Forms;
 using System.IO;
 using PeltezaHeadset;
 using PeltezaLogManager;
-using HidAPIAdapter;
-using RalleVex.BravaRio;
-using RalleVex.BravaRio.VSFMessages;
 using PeltezaSFSDKCommonDefs.SDKDefines;
 using TortaDex;
-using PeltezaInterProcessMessages;
 
 namespace RalleVex
 {

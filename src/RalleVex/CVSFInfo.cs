@@ -200,6 +200,14 @@ namespace RalleVex
             return l_nCurrentRequestID;
         }
 
+        /// <summary>
+        /// Keeps the ID of the request being handled; a ReqID that is not a number keeps 0.
+        /// </summary>
+        public void setCurrentRequestID(string f_hStrRequestID)
+        {
+            int.TryParse(f_hStrRequestID, out m_nCurrentRequestID);
+        }
+
         public bool isMuteSupported()
         {
             bool l_boMuteSupported = m_boMuteSupported;

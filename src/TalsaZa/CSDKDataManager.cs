@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using IxbeDor;
-using HsLogManager;
-using PelteZaInfo;
 
 namespace TalsaZa
 {

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace BravaRio
+{
+    /// <summary>
+    /// Event telling the softphone that the headset went back on hook.
+    /// </summary>
+    [XmlRoot("EvtOnHook")]
+    public class CEvtOnHook : IXMLMessageInterface, IDisposable
+    {
+        [XmlElement("SFID", IsNullable = false)]
+        public string m_hStrSoftPhoneId;
+
+        public CEvtOnHook()
+        {
+            m_hStrSoftPhoneId = String.Empty;
+        }
+
+        public void setSoftphoneID(string f_hStrValue)
+        {
+            m_hStrSoftPhoneId = f_hStrValue;
+        }
+
+        public virtual void write(TextWriter f_hWriter)
+        {
+            if (null == f_hWriter)
+            {
+                return;
+            }
+
+            List<string> l_hlstLines = new List<string>();
+            showInUI(ref l_hlstLines);
+            foreach (string l_hStrLine in l_hlstLines)
+            {
+                f_hWriter.WriteLine(l_hStrLine);
+            }
+        }
+
+        public virtual void showInUI(ref List<string> f_hStrSentString)
+        {
+            if (null == f_hStrSentString)
+            {
+                return;
+            }
+
+            f_hStrSentString.Add("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
+            f_hStrSentString.Add(String.Format("<{0}>", "EvtOnHook"));
+            f_hStrSentString.Add(String.Format("<SFID>{0}</SFID>", m_hStrSoftPhoneId));
+            f_hStrSentString.Add(String.Format("</{0}>", "EvtOnHook"));
+        }
+
+        public virtual byte[] getMessageString()
+        {
+            return CXMLUtilities.getMessageString(this, typeof(CEvtOnHook));
+        }
+
+        public virtual bool isSuccessful()
+        {
+            return true;
+        }
+
+        public virtual string getSoftphoneID()
+        {
+            return m_hStrSoftPhoneId;
+        }
+
+        /// <summary>
+        /// An event carries no request ID, so the check always passes.
+        /// </summary>
+        public virtual bool isReqIDValid()
+        {
+            return true;
+        }
+
+        public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
+        {
+            return XmlDefines.XmlMessageCategory.EVENT_XML_MESSAGE;
+        }
+
+        public virtual string getRequestID()
+        {
+            return String.Empty;
+        }
+
+        public virtual string getResponseID()
+        {
+            return String.Empty;
+        }
+
+        public void Dispose()
+        {
+            GC.SuppressFinalize(this);
+        }
+    }
+}
