@@ -59,12 +59,13 @@ namespace PeltezaUsbHidAdapterImpl
         }
 
         /// <summary>
-        /// A headset is reported only when no VID list is set or its path's vid_ is in the list.
+        /// A headset is reported only when no VID list is set (or it is empty) or its path's vid_
+        /// is in the list.
         /// </summary>
         bool isSupported(string f_hStrLine)
         {
             Match l_hMatch = Regex.Match(f_hStrLine, "vid_([0-9a-f]{4})", RegexOptions.IgnoreCase);
-            if (null == m_hlstStrVID)
+            if (null == m_hlstStrVID || 0 == m_hlstStrVID.Count)
             {
                 return true;
             }
