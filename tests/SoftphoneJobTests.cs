@@ -117,6 +117,23 @@ namespace AlviVio.Tests
         }
 
         [Fact]
+        public void Listener_SplitsOnNulKeepsPartialMessagesAndDropsUnknownRoots()
+        {
+            using (var core = new CoreProcess().Start())
+            using (var phone = core.Register())
+            {
+                string sf = phone.SFID;
+                phone.SendRaw(Encoding.UTF8.GetBytes("<ReqSFLoggedIn><SFID>" + sf + "</SFID><ReqID>2</ReqID></ReqSFLoggedIn>\0\0<NoSuchMessage />\0<ReqSF"));
+                phone.Expect("AckSFLoggedIn");
+                Assert.True(phone.Silent("AckSFLoggedOut", 800));
+                phone.SendRaw(Encoding.UTF8.GetBytes("LoggedOut><SFID>" + sf + "</SFID><ReqID>3</ReqID></ReqSFLoggedOut>\0<bad<xml\0"));
+                phone.Expect("AckSFLoggedOut");
+                phone.Request("ReqIncomingCall", "<CallID>5</CallID>");
+                phone.Expect("AckIncomingCall");
+            }
+        }
+
+        [Fact]
         public void OutgoingCall_IsAcceptedRejectedAndFailed()
         {
             using (var core = new CoreProcess().Start())
