@@ -21,7 +21,10 @@ namespace AlviVio.Tests
 
         static string SettingsValue(CoreProcess core, string tag)
         {
-            return XDocument.Load(Path.Combine(core.SettingsFolder, "PeltezaSFSDK.dat")).Root.Element(tag).Value;
+            // The core may be rewriting the file; a half-written file reads as null.
+            try { return XDocument.Load(Path.Combine(core.SettingsFolder, "PeltezaSFSDK.dat")).Root.Element(tag).Value; }
+            catch (System.Xml.XmlException) { return null; }
+            catch (IOException) { return null; }
         }
 
         static string VSFInfo(CoreProcess core)
@@ -47,8 +50,7 @@ namespace AlviVio.Tests
             using (var core = new CoreProcess(writeSettings: false, port: 8001).Start())
             {
                 WaitFor(() => File.Exists(Path.Combine(core.SettingsFolder, "PeltezaSFSDK.dat")), "settings written");
-                Thread.Sleep(500);
-                Assert.Equal("No", SettingsValue(core, "LogToFile"));
+                WaitFor(() => SettingsValue(core, "LogToFile") == "No", "defaults written");
                 core.Port = int.Parse(SettingsValue(core, "PortNumber"));
                 using (var phone = core.Connect())
                     phone.Expect("EvtSocketConnected");
@@ -297,7 +299,7 @@ namespace AlviVio.Tests
             busy.Start();
             using (var core = new CoreProcess(port: ((IPEndPoint)busy.LocalEndpoint).Port).Start())
             {
-                WaitFor(() => SettingsValue(core, "PortNumber") != core.Port.ToString(), "a new port saved");
+                WaitFor(() => SettingsValue(core, "PortNumber") != null && SettingsValue(core, "PortNumber") != core.Port.ToString(), "a new port saved");
                 core.Port = int.Parse(SettingsValue(core, "PortNumber"));
                 using (var phone = core.Connect()) phone.Expect("EvtSocketConnected");
             }
