@@ -16,7 +16,7 @@ namespace PeltezaUsbHidAdapterImpl
         static CUsbHidImpl ms_hInstance;
         IHSEventListener m_hListener;
         List<string> m_hlstStrVID;
-        List<string> m_hlstStrLines = new List<string>();
+        List<string> m_hlstStrLines;
         Timer m_hWatchTimer;
         readonly object m_hLock = new object();
 

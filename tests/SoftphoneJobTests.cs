@@ -299,7 +299,7 @@ namespace AlviVio.Tests
             busy.Start();
             using (var core = new CoreProcess(port: ((IPEndPoint)busy.LocalEndpoint).Port).Start())
             {
-                WaitFor(() => SettingsValue(core, "PortNumber") != null && SettingsValue(core, "PortNumber") != core.Port.ToString(), "a new port saved");
+                WaitFor(() => { string port = SettingsValue(core, "PortNumber"); return port != null && port != core.Port.ToString(); }, "a new port saved");
                 core.Port = int.Parse(SettingsValue(core, "PortNumber"));
                 using (var phone = core.Connect()) phone.Expect("EvtSocketConnected");
             }
