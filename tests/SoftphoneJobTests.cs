@@ -105,7 +105,7 @@ namespace AlviVio.Tests
         }
 
         [Fact]
-        public void CallRequests_WithBadIDsAreRefusedAndUnregisteredOnesDropped()
+        public void CallRequests_WithBadOrRepeatedIDsAreRefusedAndUnregisteredOnesDropped()
         {
             using (var core = new CoreProcess().Start())
             using (var phone = core.Register())
@@ -113,6 +113,10 @@ namespace AlviVio.Tests
                 Call(phone, "ReqInCallAccepted", "AckInCallAccepted", "<CallID>99</CallID>", EINVALID_CALLID);
                 phone.Send("<ReqIncomingCall><SFID>" + phone.SFID + "</SFID><ReqID></ReqID><CallID>12</CallID></ReqIncomingCall>");
                 Assert.Equal(EINVALID_REQID, (string)phone.Expect("AckIncomingCall").Element("ReturnCode"));
+                phone.Send("<ReqIncomingCall><SFID>" + phone.SFID + "</SFID><ReqID>9</ReqID><CallID>14</CallID></ReqIncomingCall>");
+                Assert.Equal(SUCCESS, (string)phone.Expect("AckIncomingCall").Element("ReturnCode"));
+                phone.Send("<ReqCallEnded><SFID>" + phone.SFID + "</SFID><ReqID>9</ReqID><CallID>14</CallID></ReqCallEnded>");
+                Assert.Equal(EINVALID_REQID, (string)phone.Expect("AckCallEnded").Element("ReturnCode"));
                 phone.Send("<ReqIncomingCall><SFID>42</SFID><ReqID>5</ReqID><CallID>13</CallID></ReqIncomingCall>");
                 Assert.True(phone.Silent("AckIncomingCall"));
             }
@@ -272,6 +276,33 @@ namespace AlviVio.Tests
                     File.WriteAllLines(core.HeadsetsFile, File.ReadAllLines(core.HeadsetsFile).Where(l => l != line));
                     Assert.Equal("Fenlanix Dect (3)", (string)phone.Expect("EvtHeadsetDisconnected").Element("HeadsetName"));
                 }
+            }
+        }
+
+        [Fact]
+        public void Headsets_OnlyTheDefaultRingsTheNextTakesOverAndNoActiveDeviceKeepsThemQuiet()
+        {
+            using (var core = new CoreProcess().Start())
+            using (var phone = core.Register())
+            {
+                Call(phone, "ReqSFLoggedIn", "AckSFLoggedIn", "");
+                Call(phone, "ReqIncomingCall", "AckIncomingCall", "<CallID>90</CallID>");
+                Assert.StartsWith("HS Fenlanix D 10 (1):", core.Headset("inComingCall"));
+                Call(phone, "ReqInCallRejected", "AckInCallRejected", "<CallID>90</CallID>");
+                core.Headset("rejectCall");
+                Assert.False(core.HeadsetSaid("inComingCall"), "the second headset rang too");
+
+                File.WriteAllLines(core.HeadsetsFile, File.ReadAllLines(core.HeadsetsFile).Skip(1));
+                Assert.Equal("Fenlanix D 10 (1)", (string)phone.Expect("EvtHeadsetDisconnected").Element("HeadsetName"));
+                Call(phone, "ReqIncomingCall", "AckIncomingCall", "<CallID>91</CallID>");
+                Assert.StartsWith("HS Fenlanix SD (2):", core.Headset("inComingCall"));
+                Call(phone, "ReqInCallRejected", "AckInCallRejected", "<CallID>91</CallID>");
+                core.Headset("rejectCall");
+
+                Call(phone, "ReqActiveDeviceChanged", "AckActiveDeviceChanged", "<HSSTATUS>0</HSSTATUS>");
+                Call(phone, "ReqIncomingCall", "AckIncomingCall", "<CallID>92</CallID>");
+                Thread.Sleep(1000);
+                Assert.False(core.HeadsetSaid("inComingCall"), "a headset rang with no active device");
             }
         }
 
