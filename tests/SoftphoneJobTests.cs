@@ -193,7 +193,7 @@ namespace AlviVio.Tests
             using (var core = new CoreProcess().Start())
             using (var phone = core.Register())
             {
-                phone.Request("ReqActiveDeviceChanged", "<HeadsetPath>" + SecurityElement(path) + "</HeadsetPath><HSSTATUS>1</HSSTATUS>");
+                phone.Request("ReqActiveDeviceChanged", "<HeadsetPath>" + System.Security.SecurityElement.Escape(path) + "</HeadsetPath><HSSTATUS>1</HSSTATUS>");
                 var ack = phone.Expect("AckActiveDeviceChanged");
                 Assert.Equal(path, (string)ack.Element("HeadsetPath"));
                 Assert.Equal("1", (string)ack.Element("HSSTATUS"));
@@ -201,8 +201,6 @@ namespace AlviVio.Tests
                 Assert.Contains("active=True", core.Headset("setThisDeviceAsActive"));
             }
         }
-
-        static string SecurityElement(string text) { return System.Security.SecurityElement.Escape(text); }
 
         [Fact]
         public void Mute_ReachesTheHeadsetOnlyWithAConnectedCallAndFailedResponsesHangUp()
