@@ -28,6 +28,11 @@ namespace AlviVio.Tests
             Assert.Equal(0, (int)new CReqCallEnded().getXmlMessageCategory());
             Assert.NotEqual(0, (int)new CReqMuteHeadset().getXmlMessageCategory());
 
+            CReqTerminateConnection terminate;
+            Assert.True(CXMLUtilities.deserializeObject(CXMLUtilities.prepareForDeserialization(
+                "<ReqTerminateConnection><SFID>3</SFID><ReqID>9</ReqID></ReqTerminateConnection>"), "ReqTerminateConnection", out terminate));
+            Assert.Equal("9", terminate.getRequestID());
+
             CReqCallHeld wrong;
             Assert.False(CXMLUtilities.deserializeObject(CXMLUtilities.prepareForDeserialization("<ReqCallEnded />"), "ReqCallHeld", out wrong));
             Assert.False(CXMLUtilities.deserializeObject(CXMLUtilities.prepareForDeserialization("<ReqCallHeld><SFID>"), "ReqCallHeld", out wrong));
@@ -51,6 +56,10 @@ namespace AlviVio.Tests
             CAckCallEnded back;
             Assert.True(CAckCallEnded.prepare(new MemoryStream(bytes, 0, bytes.Length - 1), out back));
             Assert.False(back.isSuccessful());
+
+            var device = new CAckActiveDeviceChanged();
+            device.setReturnCode((int)IxbeDor.ReturnCode.EFAILURE);
+            Assert.False(device.isSuccessful());
         }
     }
 }

@@ -173,11 +173,11 @@ namespace BravaRio
         }
 
         /// <summary>
-        /// Always reports success, whatever ReturnCode holds.
+        /// Success only when ReturnCode is zero.
         /// </summary>
         public virtual bool isSuccessful()
         {
-            bool bReturn = true;
+            bool bReturn = (0 == m_nReturnCode);
             return bReturn;
         }
 

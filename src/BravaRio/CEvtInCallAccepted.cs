@@ -22,9 +22,7 @@ namespace BravaRio
         public string m_hStrCallID;
 
         /// <summary>
-        /// Unlike the other classes, the constructor leaves this null and its setter accepts null;
-        /// it is also left out of write and showInUI, so the logged text can differ from what is
-        /// sent.
+        /// Unlike the other classes, the constructor leaves this null and its setter accepts null.
         /// </summary>
         [XmlElement("HeadsetPath", IsNullable = false)]
         public string m_hStrHeadsetPath;
@@ -67,8 +65,8 @@ namespace BravaRio
         }
         
         /// <summary>
-        /// Writes only SFID and CallID; values are inserted without escaping. A null writer is
-        /// ignored.
+        /// Writes SFID, CallID and HeadsetPath; values are inserted without escaping. A null writer
+        /// is ignored.
         /// </summary>
         public virtual void write(TextWriter f_hWriter)
         {
@@ -82,6 +80,7 @@ namespace BravaRio
 
             f_hWriter.WriteLine(System.String.Format("<SFID>{0}</SFID>", this.m_hStrSoftPhoneId));
             f_hWriter.WriteLine(System.String.Format("<CallID>{0}</CallID>", this.m_hStrCallID));
+            f_hWriter.WriteLine(System.String.Format("<HeadsetPath>{0}</HeadsetPath>", this.m_hStrHeadsetPath));
 
             f_hWriter.WriteLine(System.String.Format("</{0}>", "EvtInCallAccepted"));
         }
@@ -98,6 +97,7 @@ namespace BravaRio
             
             f_hStrSentString.Add(System.String.Format("<SFID>{0}</SFID>", this.m_hStrSoftPhoneId));
             f_hStrSentString.Add(System.String.Format("<CallID>{0}</CallID>", this.m_hStrCallID));
+            f_hStrSentString.Add(System.String.Format("<HeadsetPath>{0}</HeadsetPath>", this.m_hStrHeadsetPath));
 
             f_hStrSentString.Add(System.String.Format("</{0}>", "EvtInCallAccepted"));
         }

@@ -85,7 +85,7 @@ namespace BravaRio
 
 		/// <summary>
 		/// Does nothing when the list is null; otherwise it appends lines, and nothing already in
-		/// the list is cleared. The HSSTATUS line that write produces is not added here.
+		/// the list is cleared. The lines are the ones write produces.
 		/// </summary>
 		public virtual void showInUI(ref List<string> f_hStrSentString)
 		{
@@ -98,6 +98,7 @@ namespace BravaRio
             f_hStrSentString.Add(String.Format("<SFID>{0}</SFID>", m_hStrSoftPhoneId));
             f_hStrSentString.Add(String.Format("<ReqID>{0}</ReqID>", m_hStrRequestId));
             f_hStrSentString.Add(String.Format("<HeadsetPath>{0}</HeadsetPath>", m_hStrHSPath));
+            f_hStrSentString.Add(String.Format("<HSSTATUS>{0}</HSSTATUS>", m_hStrHSStatus));
             f_hStrSentString.Add(String.Format("</{0}>", "ReqActiveDeviceChanged"));
 		}
   

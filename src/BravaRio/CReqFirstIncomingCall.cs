@@ -126,7 +126,7 @@ namespace BravaRio
 		/// <remarks>caller name of the incoming call</remarks>
 		public void setCallerName(string f_hStrCallerName)
 		{
-			// write inserts the name unescaped, so < or & in it yields malformed text there.
+			// write escapes the name, so < or & in it still yields well-formed text there.
 			m_hStrCallerName = f_hStrCallerName;
 		}
 		/// <summary> guard rule method
@@ -153,7 +153,7 @@ namespace BravaRio
 			f_hWriter.WriteLine(string.Format("<CallID>{0}</CallID>", m_hStrCallID));
 
 			// <CallerName>(m_hStrCallerName.value)</CallerName>
-			f_hWriter.WriteLine(string.Format("<CallerName>{0}</CallerName>", m_hStrCallerName));
+			f_hWriter.WriteLine(string.Format("<CallerName>{0}</CallerName>", System.Security.SecurityElement.Escape(m_hStrCallerName)));
 
 			// </ReqIncomingCall>
 			f_hWriter.WriteLine(string.Format("</{0}>", "ReqIncomingCall"));

@@ -55,8 +55,7 @@ namespace BravaRio
 			m_hStrSoftPhoneId = string.Empty;
 			// The call ID stays empty until setCallID runs.
 			m_hStrCallID = string.Empty;
-			// The handset status is serialized and written as HSSTATUS, but showInUI leaves it
-			// out, so the status view never shows it.
+			// The handset status is serialized, written and shown as HSSTATUS.
 			m_hStrHSStatus = string.Empty;
 
 		}	// method CReqInCallAccepted
@@ -185,6 +184,10 @@ namespace BravaRio
 
 			// <CallID>(m_hStrCallID.value)</CallID>
 			f_hStrSentString.Add(string.Format("<CallID>{0}</CallID>", m_hStrCallID));
+
+			// <HSSTATUS>(m_hStrHSStatus.value)</HSSTATUS>
+			f_hStrSentString.Add(string.Format("<HSSTATUS>{0}</HSSTATUS>", m_hStrHSStatus));
+
 			// </ReqInCallAccepted>
 			f_hStrSentString.Add(string.Format("</{0}>", "ReqInCallAccepted"));
 		}	// showInUI

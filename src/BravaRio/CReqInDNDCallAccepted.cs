@@ -55,7 +55,7 @@ namespace BravaRio
 			m_hStrSoftPhoneId = string.Empty;
 			// The call ID stays empty until setCallID runs.
 			m_hStrCallID = string.Empty;
-			// The status is serialized and written as HSSTATUS but left out of showInUI.
+			// The status is serialized, written and shown as HSSTATUS.
 			m_hStrHSStatus = string.Empty;
 
 		}	// method CReqInDNDCallAccepted
@@ -184,6 +184,10 @@ namespace BravaRio
 
 			// <CallID>(m_hStrCallID.value)</CallID>
 			f_hStrSentString.Add(string.Format("<CallID>{0}</CallID>", m_hStrCallID));
+
+			// <HSSTATUS>(m_hStrHSStatus.value)</HSSTATUS>
+			f_hStrSentString.Add(string.Format("<HSSTATUS>{0}</HSSTATUS>", m_hStrHSStatus));
+
 			// </ReqDNDIncomingCallAccepted>
 			f_hStrSentString.Add(string.Format("</{0}>", "ReqDNDIncomingCallAccepted"));
 		}	// showInUI

@@ -128,8 +128,8 @@ namespace BravaRio
 		/// <remarks>caller name of the incoming call</remarks>
 		public void setCallerName(string f_hStrCallerName)
 		{
-			// The name is inserted into write output unescaped, so a name with < or & gives
-			// malformed text there; sendObject's serializer escapes it.
+			// write escapes the name, as sendObject's serializer does, so a name with < or &
+			// stays well-formed text.
 			m_hStrCallerName = f_hStrCallerName;
 		}
 		/// <summary> guard rule method
@@ -156,7 +156,7 @@ namespace BravaRio
 			f_hWriter.WriteLine(string.Format("<CallID>{0}</CallID>", m_hStrCallID));
 
 			// <CallerName>(m_hStrCallerName.value)</CallerName>
-			f_hWriter.WriteLine(string.Format("<CallerName>{0}</CallerName>", m_hStrCallerName));
+			f_hWriter.WriteLine(string.Format("<CallerName>{0}</CallerName>", System.Security.SecurityElement.Escape(m_hStrCallerName)));
 
 			// </ReqIncomingCall>
 			f_hWriter.WriteLine(string.Format("</{0}>", "ReqIncomingCall"));

@@ -208,7 +208,7 @@ namespace BravaRio
         /// <returns>the request's ID</returns>
         public virtual string getRequestID()
         {
-            string strRetVal = String.Empty;
+            string strRetVal = m_hStrRequestId;
 
             return strRetVal;
         }

@@ -165,14 +165,13 @@ namespace BravaRio
         {
             MemoryStream l_hMemoryStreamObj = null;
             byte[] l_arByte = null;
-            ASCIIEncoding l_hEncoding = null;
+            UTF8Encoding l_hEncoding = null;
             l_arByte = null;
             l_hMemoryStreamObj = null;
 
-            // ASCII encoding replaces any character above 0x7F with '?', so non-ASCII text does
-            // not survive into the deserialized object. A null message makes GetBytes throw
-            // ArgumentNullException.
-            l_hEncoding = new ASCIIEncoding();
+            // The bytes are UTF-8, as the messages declare, so non-ASCII text survives into the
+            // deserialized object. A null message makes GetBytes throw ArgumentNullException.
+            l_hEncoding = new UTF8Encoding();
 
             l_arByte = l_hEncoding.GetBytes(f_hStrMessage);
 

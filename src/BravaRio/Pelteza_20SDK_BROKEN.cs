@@ -532,8 +532,8 @@ namespace BravaRio
 			m_hStrCallID = f_hStrCallID;
 		}
 		/// <summary>
-		/// Stored as given. Characters that are special in XML go into the text built by write and
-		/// showInUI without escaping.
+		/// Stored as given. write escapes characters that are special in XML; showInUI shows them
+		/// as they stand.
 		/// </summary>
 		public void setCallerName(string f_hStrCallerName)
 		{
@@ -549,7 +549,7 @@ namespace BravaRio
 			f_hWriter.WriteLine(string.Format("<SFID>{0}</SFID>",m_hStrSoftPhoneId));
 			f_hWriter.WriteLine(string.Format("<ReqID>{0}</ReqID>",m_hStrRequestId));
 			f_hWriter.WriteLine(string.Format("<CallID>{0}</CallID>",m_hStrCallID));
-			f_hWriter.WriteLine(string.Format("<CallerName>{0}</CallerName>",m_hStrCallerName));
+			f_hWriter.WriteLine(string.Format("<CallerName>{0}</CallerName>",System.Security.SecurityElement.Escape(m_hStrCallerName)));
 			f_hWriter.WriteLine(string.Format("</{0}>", "ReqOutgoingCall"));
 		}
 		public virtual void showInUI(ref List<string> f_hStrSentString)
