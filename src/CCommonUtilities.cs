@@ -51,10 +51,9 @@ public static class CCommonUtilities
         {
             boRetValue = false;
         }
-        else if (0 > f_hstHeadset.m_hStrHSName.Length)
+        else if (0 == f_hstHeadset.m_hStrHSName.Length)
         {
-            // A string length is never below zero, so this branch never fires; it still throws if
-            // the name is null.
+            // An empty name is not valid; a null name throws here.
             boRetValue = false;
         }
         else if ((true == f_hstHeadset.m_boIsUsb) && (!string.IsNullOrEmpty(f_hstHeadset.m_hStrUSBHSPath)))

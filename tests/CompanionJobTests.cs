@@ -28,6 +28,12 @@ namespace AlviVio.Tests
                     CoreProcess.WaitLine(lines, l => l == "SDKHSUMSGS_CEEOFFERING call=10 conf=0");
                     Assert.False(core.HeadsetSaid("inComingCall"));
 
+                    // A DND accept goes to HSU and is handled to the end: its ReqID is then taken.
+                    phone.Send("<ReqDNDIncomingCallAccepted><SFID>" + phone.SFID + "</SFID><ReqID>77</ReqID><CallID>10</CallID></ReqDNDIncomingCallAccepted>");
+                    CoreProcess.WaitLine(lines, l => l == "SDKHSUMSGS_CEETALKING call=10 conf=0");
+                    phone.Send("<ReqCallHeld><SFID>" + phone.SFID + "</SFID><ReqID>77</ReqID><CallID>10</CallID></ReqCallHeld>");
+                    Assert.Equal("4", (string)phone.Expect("AckCallHeld").Element("ReturnCode"));
+
                     var events = new Dictionary<string, string>
                     {
                         { "accept", "EvtInCallAccepted" }, { "reject", "EvtInCallRejected" }, { "end", "EvtCallEnded" },

@@ -163,6 +163,7 @@ namespace AlviVio.Tests
             using (var phone = core.Register())
             {
                 Call(phone, "ReqIncomingCall", "AckIncomingCall", "<CallID>30</CallID>");
+                core.Headset("inComingCall");
                 Call(phone, "ReqInCallAccepted", "AckInCallAccepted", "<CallID>30</CallID>");
                 Call(phone, "ReqCallHeld", "AckCallHeld", "<CallID>30</CallID>");
                 Assert.Contains("held=1", core.Headset("holdCall"));
@@ -172,6 +173,14 @@ namespace AlviVio.Tests
                 Call(phone, "ReqConfCallOnHold", "AckConfCallOnHold", "<ConfID>40</ConfID>");
                 Call(phone, "ReqHeldConfCallResumed", "AckHeldConfCallResumed", "<ConfID>40</ConfID>");
                 Call(phone, "ReqEndConfCall", "AckEndConfCall", "<ConfID>40</ConfID>");
+
+                // A conference call in the list has no call ID: clearing calls and leaving still work.
+                Call(phone, "ReqStartConfCall", "AckStartConfCall", "<ConfID>41</ConfID>");
+                Call(phone, "ReqFirstIncomingCall", "AckIncomingCall", "<CallID>42</CallID>");
+                Assert.Contains("ringing=True", core.Headset("inComingCall"));
+                Call(phone, "ReqStartConfCall", "AckStartConfCall", "<ConfID>43</ConfID>");
+                phone.Client.Close();
+                Assert.True(core.Process.WaitForExit(10000), "the program ends with its last softphone");
             }
         }
 

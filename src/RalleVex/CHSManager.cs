@@ -117,8 +117,8 @@ namespace RalleVex
             //Local variable
             CHSManager hInstance = null;
 
-            // The instance is created once per process; the listener passed on later calls is
-            // ignored and the first one stays.
+            // The instance is created once, and again only after freeAllResources; the listener
+            // passed on later calls is ignored and the first one stays.
             if (null == m_hActiveInstance)
             {
                 m_hActiveInstance = new CHSManager(f_hHSEventListener);
@@ -177,8 +177,12 @@ namespace RalleVex
             if (null != m_hlstUSBHS)
             {
                 writeToLog("Delete list of USB headset");
+                foreach (CHeadsetInfo hHeadset in m_hlstUSBHS)
+                {
+                    hHeadset.Dispose();
+                }
                 // A generic List does not implement IDisposable, so this cast gives null; the
-                // entries themselves are not disposed here.
+                // entries themselves are disposed above.
                 IDisposable hDisposableList = m_hlstUSBHS as IDisposable;
                 if (null != hDisposableList)
                 {
@@ -199,6 +203,8 @@ namespace RalleVex
                 }
                 m_hUSBStack = null;
             }
+
+            m_hActiveInstance = null;
 
             writeToLog("Completed freeing headset resources");
         }
@@ -938,8 +944,8 @@ namespace RalleVex
                 {
                     hHeadset = hLoopHeadset;
 
-                    // The old default headset is in this list too, so it is disposed here while
-                    // m_hDefaultHeadset still refers to it.
+                    // The old default headset is in this list too, so it is disposed here and
+                    // m_hDefaultHeadset is let go below.
                     if (null != hHeadset)
                     {
                         (hHeadset as IDisposable).Dispose();
@@ -948,6 +954,7 @@ namespace RalleVex
 
                 //Clear the contents since, we are replacing it
                 m_hlstUSBHS.Clear();
+                m_hDefaultHeadset = null;
 
                 // The count is reset so the next headset added counts as the first and becomes the
                 // new default.
@@ -1026,7 +1033,7 @@ namespace RalleVex
         {
             //Local variables
             CHeadsetInfo hHeadset = null;
-            // This returns false only when the list is empty or missing.
+            // This returns false when the list is empty or missing, or no headset has the path.
             bool boRetValue = false;
 
             //Check the validity
@@ -1050,8 +1057,8 @@ namespace RalleVex
                 }
             }
 
-            // True is returned even when no path matched; the default then stays unchanged.
-            boRetValue = true;
+            // When no path matched, the default stays unchanged.
+            boRetValue = nFound;
 
             return (boRetValue);
         }

@@ -451,9 +451,8 @@ namespace RalleVex
                                 {
                                     hClientSock.Send(hClientBytes);
                                 }
-                                
-                                hClientSock.Close();
                             }
+                            hClientSock.Close();
                         }
                         catch (Exception eClient)
                         {
@@ -1695,7 +1694,10 @@ namespace RalleVex
                         }
 
                         this.writeToLog("Inform headset of event");
-                        hCall.setCallState(IxbeDor.CallState.ECS_CONNECTED);
+                        if (null != hCall)
+                        {
+                            hCall.setCallState(IxbeDor.CallState.ECS_CONNECTED);
+                        }
                         setAppState(SDKCoreState.EOffhook);
                     }
                     else if (0 == f_hMsgBundle.m_hStrMessageName.CompareTo("ReqInCallRejected"))
@@ -2251,6 +2253,7 @@ namespace RalleVex
                 catch (Exception eCallEvents)
                 {
                     e = eCallEvents;
+                    nRetCode = IxbeDor.ReturnCode.EFAILURE;
                     writeToLog("RalleVex::CSDKCore::handleCallEvents" + " -  Exception occured : " + e.ToString());
                 }
             }
@@ -2565,6 +2568,10 @@ namespace RalleVex
             CLogManagerOptions hLogOption = CLogManagerOptions.getInstance();
             hLogOption.setLogEnableStatus(true);
             hStrLogFolderPath = CCommonUtilities.getLogsFolder();
+            if (null != m_hLogManager)
+            {
+                m_hLogManager.Dispose();
+            }
             m_hLogManager = new CLogManager(hStrLogFolderPath, "SDKLogs");
         }
 
@@ -2679,7 +2686,7 @@ namespace RalleVex
                 hVSFInfo = CSDKCoreAuxFuncns.getSoftphoneFromID(hStrSFID, m_hlstRegisteredSF);
                 foreach (CVSFCall hCalls in m_hlstCallObjects.ToArray())
                 {
-                    nCallID = Convert.ToInt32(hCalls.getCallID());
+                    nCallID = Convert.ToInt32(hCalls.isConferenceCall() ? hCalls.getConfCallID() : hCalls.getCallID());
                     if (hCalls.getSoftphoneID() == hStrSFID)
                     {
                         nCallsToRemove.Add(nCallID);
@@ -2732,7 +2739,7 @@ namespace RalleVex
                             }
                             else if ((IxbeDor.CallState.ECS_CONNECTED == hCalls.getCallState()) || (IxbeDor.CallState.ECS_ON_HOLD == hCalls.getCallState()))
                             {
-                                hVSFInfo.sendEventToHSU(IxbeDor.SFCallEvents.EEVT_LST_CALL_ENDED, false, nCallID);
+                                hVSFInfo.sendEventToHSU(IxbeDor.SFCallEvents.EEVT_LST_CALL_ENDED, hCalls.isConferenceCall(), nCallID);
                             }
                             
                         }
@@ -2747,7 +2754,7 @@ namespace RalleVex
                 {
                     foreach (CVSFCall hCalls in m_hlstCallObjects.ToArray())
                     {
-                        nCallID = Convert.ToInt32(hCalls.getCallID());
+                        nCallID = Convert.ToInt32(hCalls.isConferenceCall() ? hCalls.getConfCallID() : hCalls.getCallID());
                         if (nCallID == Ids)
                         {
                             m_hlstCallObjects.Remove(hCalls);
@@ -2812,7 +2819,7 @@ namespace RalleVex
                 hVSFInfo = CSDKCoreAuxFuncns.getSoftphoneFromID(hStrSFID, m_hlstRegisteredSF);
                 foreach (CVSFCall hCalls in m_hlstCallObjects.ToArray())
                 {
-                    nCallID = Convert.ToInt32(hCalls.getCallID());
+                    nCallID = Convert.ToInt32(hCalls.isConferenceCall() ? hCalls.getConfCallID() : hCalls.getCallID());
                     if (hCalls.getSoftphoneID() == hStrSFID)
                     {
                         nCallsToRemove.Add(nCallID);
@@ -2862,7 +2869,7 @@ namespace RalleVex
                             }
                             else if ((IxbeDor.CallState.ECS_CONNECTED == hCalls.getCallState())|| (IxbeDor.CallState.ECS_ON_HOLD == hCalls.getCallState()))
                             {
-                                hVSFInfo.sendEventToHSU(IxbeDor.SFCallEvents.EEVT_LST_CALL_ENDED, false, nCallID);
+                                hVSFInfo.sendEventToHSU(IxbeDor.SFCallEvents.EEVT_LST_CALL_ENDED, hCalls.isConferenceCall(), nCallID);
                             }
 
                         }
@@ -2875,7 +2882,7 @@ namespace RalleVex
                 {
                     foreach (CVSFCall hCalls in m_hlstCallObjects.ToArray())
                     {
-                        nCallID = Convert.ToInt32(hCalls.getCallID());
+                        nCallID = Convert.ToInt32(hCalls.isConferenceCall() ? hCalls.getConfCallID() : hCalls.getCallID());
                         if (nCallID == Ids)
                         {
                             m_hlstCallObjects.Remove(hCalls);
@@ -3275,7 +3282,7 @@ namespace RalleVex
                     hVSFInfo = CSDKCoreAuxFuncns.getSoftphoneFromID(f_hStrSFID, m_hlstRegisteredSF);
                     foreach (CVSFCall hCalls in m_hlstCallObjects.ToArray())
                     {
-                        nCallID = Convert.ToInt32(hCalls.getCallID());
+                        nCallID = Convert.ToInt32(hCalls.isConferenceCall() ? hCalls.getConfCallID() : hCalls.getCallID());
                         if (hCalls.getSoftphoneID() == f_hStrSFID)
                         {
                             nCallsToRemove.Add(nCallID);
@@ -3325,7 +3332,7 @@ namespace RalleVex
                                 }
                                 else if ((IxbeDor.CallState.ECS_CONNECTED == hCalls.getCallState()) || (IxbeDor.CallState.ECS_ON_HOLD == hCalls.getCallState()))
                                 {
-                                    hVSFInfo.sendEventToHSU(IxbeDor.SFCallEvents.EEVT_LST_CALL_ENDED, false, nCallID);
+                                    hVSFInfo.sendEventToHSU(IxbeDor.SFCallEvents.EEVT_LST_CALL_ENDED, hCalls.isConferenceCall(), nCallID);
                                 }
                             }
                             hVSFInfo.setMuteStatus(false);
@@ -3337,7 +3344,7 @@ namespace RalleVex
                     {
                         foreach (CVSFCall hCalls in m_hlstCallObjects.ToArray())
                         {
-                            nCallID = Convert.ToInt32(hCalls.getCallID());
+                            nCallID = Convert.ToInt32(hCalls.isConferenceCall() ? hCalls.getConfCallID() : hCalls.getCallID());
                             if (nCallID == Ids)
                             {
                                 m_hlstCallObjects.Remove(hCalls);

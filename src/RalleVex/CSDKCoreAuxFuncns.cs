@@ -537,6 +537,10 @@ namespace RalleVex
 						else
 						{
 							cvsfinfo = CSDKCoreAuxFuncns.getSoftphoneFromID(f_hStrSFID, f_hlstRegisteredSF);
+							if (null == cvsfinfo)
+							{
+								return false;
+							}
 							// The softphone's client socket is used as the lock, so event sends to
 							// one softphone are serialised and their bytes cannot interleave with
 							// another sender that locks the same socket.
@@ -1025,7 +1029,7 @@ namespace RalleVex
 			{
 				if (flag)
 				{
-					csdkdataManager.m_hAppPDSData.m_nXMLMsgListenerPort = nXMLMsgListenerPort;
+					csdkdataManager.m_hAppPDSData.m_nXMLMsgListenerPort = f_nPortNumber;
 					csdkdataManager.write("PortNumber", f_nPortNumber);
 				}
 			}
@@ -1592,6 +1596,10 @@ namespace RalleVex
 						else
 						{
 							CVSFInfo softphoneFromID = CSDKCoreAuxFuncns.getSoftphoneFromID(f_hStrSFID, f_hlstRegisteredSF);
+							if (null == softphoneFromID)
+							{
+								return false;
+							}
 							lock (softphoneFromID.getClientSocket())
 							{
 								try

@@ -300,9 +300,8 @@ namespace RalleVex
         /// </summary>
         public void sendEventToHSU(SFCallEvents m_eCallEvent, bool f_boIsConfCall, int l_nCallID)
         {
-            // This checks this form's own handle, not the adapter handle; with no adapter the post
-            // goes to a zero handle.
-            if (m_hwndThisHandle == IntPtr.Zero)
+            // With no adapter there is nowhere to post.
+            if (m_hwndHSUAdapter == IntPtr.Zero)
             {
                 return;
             }
@@ -380,7 +379,7 @@ namespace RalleVex
         /// </summary>
         public void sendActiveDeviceChangedToHSU(int f_nHSStatus, int f_hProdId)
         {
-            if (m_hwndThisHandle == IntPtr.Zero)
+            if (m_hwndHSUAdapter == IntPtr.Zero)
             {
                 return;
             }
@@ -470,7 +469,7 @@ namespace RalleVex
         /// </summary>
         protected override void WndProc(ref System.Windows.Forms.Message f_hMessage)
         {
-            int l_nCallID = (int)f_hMessage.LParam;
+            int l_nCallID = (int)f_hMessage.LParam.ToInt64();
 
             switch (f_hMessage.Msg)
             {
