@@ -142,12 +142,12 @@ namespace BravaRio
 
   #region Dispose Pattern
 
-  private void etd() { }
+  private void releaseResources() { }
 
   protected virtual void Dispose(bool boFromDispose)
   {
    if (boFromDispose)
-    etd();
+    releaseResources();
   }
 
   public void Dispose()
@@ -295,12 +295,12 @@ namespace BravaRio
 
   #region Dispose Pattern
 
-  private void etc() { }
+  private void releaseResources() { }
 
   protected virtual void Dispose(bool boFromDispose)
   {
    if (boFromDispose)
-    etc();
+    releaseResources();
   }
 
   public void Dispose()
