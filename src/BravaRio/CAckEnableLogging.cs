@@ -41,7 +41,7 @@ namespace BravaRio
         /// Nothing is owned yet, so disposing only keeps the standard pattern for subclasses that
         /// override this.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+        protected virtual void Dispose(bool f_bDisposing)
         {
             if (f_bDisposing)
             {
@@ -112,7 +112,6 @@ namespace BravaRio
         }
 
         // Generic message helper methods.
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
         {
             // On a missing or closed socket the caller gets the last Win32 error number as text,
@@ -127,7 +126,6 @@ namespace BravaRio
                 f_hStrMessage);
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // Only zero counts as success; every nonzero return code is a failure.
@@ -143,7 +141,6 @@ namespace BravaRio
             return hStrSoftphoneID;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             // Both null and empty request ids are treated as invalid.

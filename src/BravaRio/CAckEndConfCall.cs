@@ -44,7 +44,7 @@ namespace BravaRio
         /// No resources are held, so disposing does no work; it stays only to keep the standard
         /// pattern for subclasses.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+        protected virtual void Dispose(bool f_bDisposing)
         {
             if (f_bDisposing)
             {
@@ -119,7 +119,6 @@ namespace BravaRio
         }
 
         // Generic message helper methods.
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
         {
             // With no connected socket nothing is sent and the message reports the last Win32
@@ -134,7 +133,6 @@ namespace BravaRio
                 f_hStrMessage);
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // Zero is the only return code treated as success.
@@ -150,7 +148,6 @@ namespace BravaRio
             return hStrSoftphoneID;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             // A null or empty request id is reported as invalid.

@@ -44,7 +44,7 @@ namespace BravaRio
         /// No resources are held, so disposing does nothing; kept for the standard dispose pattern
         /// and for subclasses.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+        protected virtual void Dispose(bool f_bDisposing)
         {
             if (f_bDisposing)
             {
@@ -118,7 +118,6 @@ namespace BravaRio
         }
 
         // Generic message helper methods.
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
         {
             // A null or closed socket fails fast; the returned text is the last Win32 error code,
@@ -133,7 +132,6 @@ namespace BravaRio
                 f_hStrMessage);
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // Any nonzero return code is reported as failure.
@@ -149,7 +147,6 @@ namespace BravaRio
             return hStrSoftphoneID;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             // A request id counts as valid only when it is neither null nor empty.

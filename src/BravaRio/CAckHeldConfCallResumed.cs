@@ -43,7 +43,7 @@ namespace BravaRio
         /// Disposing has nothing to release; the standard pattern stays so subclasses can override
         /// it.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+        protected virtual void Dispose(bool f_bDisposing)
         {
             if (f_bDisposing)
             {
@@ -118,7 +118,6 @@ namespace BravaRio
         }
 
         // Generic message helper methods.
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
         {
             // Nothing is sent without a connected socket; the last Win32 error string is returned
@@ -133,7 +132,6 @@ namespace BravaRio
                 f_hStrMessage);
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // Success means a return code of exactly zero.
@@ -149,7 +147,6 @@ namespace BravaRio
             return hStrSoftphoneID;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             // An empty request id counts as invalid, the same as null.

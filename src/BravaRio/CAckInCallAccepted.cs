@@ -43,7 +43,7 @@ namespace BravaRio
         /// <summary>
         /// No resources are held, so disposing has no effect; the pattern is kept for subclasses.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+        protected virtual void Dispose(bool f_bDisposing)
         {
             if (f_bDisposing)
             {
@@ -117,7 +117,6 @@ namespace BravaRio
         }
 
         // Generic message helper methods.
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
         {
             // Fails without sending when the socket is null or disconnected, reporting the last
@@ -132,7 +131,6 @@ namespace BravaRio
                 f_hStrMessage);
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // Zero is success; negative and positive codes alike are failures.
@@ -148,7 +146,6 @@ namespace BravaRio
             return hStrSoftphoneID;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             // Null and empty request ids are both rejected as invalid.

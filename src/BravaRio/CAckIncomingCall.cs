@@ -92,7 +92,6 @@ namespace BravaRio
 		/// Returns false when there is no connected socket. In that case the message holds the last
 		/// Win32 error code as text, and nothing is sent.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			bool result;
@@ -112,7 +111,6 @@ namespace BravaRio
 		/// <summary>
 		/// A ReturnCode of 0 means success. Any other value, negative included, means failure.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isSuccessful()
 		{
 			bool result;
@@ -134,7 +132,6 @@ namespace BravaRio
 		/// <summary>
 		/// False for both null and empty, so a default-constructed message is never valid.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isReqIDValid()
 		{
 			bool result;
@@ -170,7 +167,7 @@ namespace BravaRio
 		/// There is nothing to release yet. The pattern is kept so that owned resources can be
 		/// freed in releaseResources later.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+		protected virtual void Dispose(bool f_bDisposing)
 		{
 			if (f_bDisposing)
 			{

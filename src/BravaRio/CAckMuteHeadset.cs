@@ -78,7 +78,6 @@ namespace BravaRio
 		/// Without a connected socket this returns false and puts the last Win32 error number, as
 		/// text, in the message.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			bool result;
@@ -97,7 +96,6 @@ namespace BravaRio
 		/// <summary>
 		/// Only a ReturnCode of 0 counts as success.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isSuccessful()
 		{
 			bool result;
@@ -120,7 +118,6 @@ namespace BravaRio
 		/// Null or empty ReqID is invalid. A fresh instance is invalid until setRequestID is given
 		/// a non-empty value.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isReqIDValid()
 		{
 			bool result;
@@ -155,7 +152,7 @@ namespace BravaRio
 		/// <summary>
 		/// releaseResources is empty. Dispose(true) only calls it.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+		protected virtual void Dispose(bool f_bDisposing)
 		{
 			if (f_bDisposing)
 			{

@@ -90,7 +90,6 @@ namespace BravaRio
 		/// If the socket is null or not connected, this returns false with the last Win32 error
 		/// code, as text, in the message.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			bool result;
@@ -109,7 +108,6 @@ namespace BravaRio
 		/// <summary>
 		/// 0 is success. Every other return code, negative included, is failure.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isSuccessful()
 		{
 			bool result;
@@ -131,7 +129,6 @@ namespace BravaRio
 		/// <summary>
 		/// Returns false for null or empty, so a default instance fails this check.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isReqIDValid()
 		{
 			bool result;
@@ -166,7 +163,7 @@ namespace BravaRio
 		/// <summary>
 		/// Nothing is owned yet. releaseResources is the place to free resources if any are added.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+		protected virtual void Dispose(bool f_bDisposing)
 		{
 			if (f_bDisposing)
 			{

@@ -91,7 +91,6 @@ namespace BravaRio
 		/// Returns false without sending when there is no connected socket. The message then holds
 		/// the last Win32 error code as text.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			bool result;
@@ -110,7 +109,6 @@ namespace BravaRio
 		/// <summary>
 		/// True only for ReturnCode 0.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isSuccessful()
 		{
 			bool result;
@@ -132,7 +130,6 @@ namespace BravaRio
 		/// <summary>
 		/// Null and empty both count as invalid, and that includes the constructor's default.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isReqIDValid()
 		{
 			bool result;
@@ -167,7 +164,7 @@ namespace BravaRio
 		/// <summary>
 		/// releaseResources currently frees nothing.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+		protected virtual void Dispose(bool f_bDisposing)
 		{
 			if (f_bDisposing)
 			{

@@ -86,7 +86,6 @@ namespace BravaRio
 		/// With a null or disconnected socket this returns false, and the message gets the last
 		/// Win32 error number as text.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			bool result;
@@ -105,7 +104,6 @@ namespace BravaRio
 		/// <summary>
 		/// Success means ReturnCode equals 0. Any other code is failure.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isSuccessful()
 		{
 			bool result;
@@ -127,7 +125,6 @@ namespace BravaRio
 		/// <summary>
 		/// Invalid when ReqID is null or empty. A fresh instance needs setRequestID first.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isReqIDValid()
 		{
 			bool result;
@@ -162,7 +159,7 @@ namespace BravaRio
 		/// <summary>
 		/// Only releaseResources runs, and it is empty for now.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+		protected virtual void Dispose(bool f_bDisposing)
 		{
 			if (f_bDisposing)
 			{

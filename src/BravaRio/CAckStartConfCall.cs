@@ -91,7 +91,6 @@ namespace BravaRio
 		/// Returns false without sending if the socket is null or not connected, and stores the
 		/// last Win32 error code as text in the message.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool send(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			bool result;
@@ -110,7 +109,6 @@ namespace BravaRio
 		/// <summary>
 		/// A ReturnCode of 0 is success. Any other value is failure.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isSuccessful()
 		{
 			bool result;
@@ -132,7 +130,6 @@ namespace BravaRio
 		/// <summary>
 		/// Null or empty ReqID makes this false, and that includes the default value.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool isReqIDValid()
 		{
 			bool result;
@@ -167,7 +164,7 @@ namespace BravaRio
 		/// <summary>
 		/// releaseResources holds no work yet. It is the hook for freeing owned resources.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool f_bDisposing)
+		protected virtual void Dispose(bool f_bDisposing)
 		{
 			if (f_bDisposing)
 			{

@@ -117,7 +117,6 @@ namespace BravaRio
         /// <param name="f_hClientSocket">Handle to server's socket.</param>
         /// <param name="f_hStrMessage">[out] Message indicating request's results.</param>
         /// <returns>true if the request was sent successfully and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(
             Socket f_hClientSocket,
             ref string f_hStrMessage)
@@ -149,7 +148,6 @@ namespace BravaRio
         /// Determines if the request was successful.
         /// </summary>
         /// <returns>true if the request was successful and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // This notice has no return code, so it always reports success.
@@ -173,7 +171,6 @@ namespace BravaRio
         /// Determines if the request's ID is valid.
         /// </summary>
         /// <returns>true if the request's ID is valid and false if not .</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             bool bnRetVal;
@@ -241,7 +238,7 @@ namespace BravaRio
         /// </summary>
         /// <param name="f_bnDisposing">true when called from Dispose().</param>
         protected virtual void Dispose(
-            [MarshalAs(UnmanagedType.U1)]bool f_bnDisposing)
+            bool f_bnDisposing)
         {
             // Nothing is held, so disposing has no effect beyond the pattern.
             if (f_bnDisposing)

@@ -113,7 +113,6 @@ namespace BravaRio
         /// <param name="f_hClientSocket">Handle to server's socket.</param>
         /// <param name="f_hStrMessage">[out] Message indicating request's results.</param>
         /// <returns>true if the request was sent successfully and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(
             Socket f_hClientSocket,
             ref string f_hStrMessage)
@@ -148,7 +147,6 @@ namespace BravaRio
         /// Determines if the request was successful.
         /// </summary>
         /// <returns>true if the request was successful and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             // This request carries no return code, so success is always reported.
@@ -172,7 +170,6 @@ namespace BravaRio
         /// Determines if the request's ID is valid.
         /// </summary>
         /// <returns>true if the request's ID is valid and false if not .</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             bool bnRetVal;
@@ -240,7 +237,7 @@ namespace BravaRio
         /// </summary>
         /// <param name="f_bnDisposing">true when called from Dispose().</param>
         protected virtual void Dispose(
-            [MarshalAs(UnmanagedType.U1)]bool f_bnDisposing)
+            bool f_bnDisposing)
         {
             // There is nothing to release. The pattern is kept so derived classes can override
             // Dispose(bool).

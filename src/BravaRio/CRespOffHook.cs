@@ -138,7 +138,6 @@ namespace BravaRio
         /// <param name="f_hClientSocket">Handle to the server's socket.</param>
         /// <param name="f_hStrMessage">[out] Message indicating request's results.</param>
         /// <returns>true if the response was sent successfully and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool send(
             Socket f_hClientSocket,
             ref string f_hStrMessage)
@@ -171,7 +170,6 @@ namespace BravaRio
         /// Determines if the response was successful.
         /// </summary>
         /// <returns>true if the response was successful and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isSuccessful()
         {
             bool bnRetVal;
@@ -205,7 +203,6 @@ namespace BravaRio
         /// Determines if the response's ID is valid.
         /// </summary>
         /// <returns>true if the response's ID is valid and false if not.</returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool isReqIDValid()
         {
             // A response carries IDForResponse, not ReqID, so this check always passes.
@@ -266,7 +263,7 @@ namespace BravaRio
         /// </summary>
         /// <param name="f_bnDisposing">true when called from Dispose().</param>
         protected virtual void Dispose(
-            [MarshalAs(UnmanagedType.U1)]bool f_bnDisposing)
+            bool f_bnDisposing)
         {
             // Nothing is held, so disposing only follows the standard pattern.
             if (f_bnDisposing)
