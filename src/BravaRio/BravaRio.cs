@@ -177,14 +177,12 @@ namespace BravaRio
         /// </summary>
         public virtual bool isSuccessful()
         {
-            bool bReturn = (0 == m_nReturnCode);
-            return bReturn;
+            return (0 == m_nReturnCode);
         }
 
         public virtual string getSoftphoneID()
         {
-            string strSoftPhoneId = m_hStrSoftPhoneId;
-            return strSoftPhoneId;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -205,14 +203,12 @@ namespace BravaRio
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
             // Always classed as a successful response, independent of ReturnCode.
-            XmlDefines.XmlMessageCategory nRetVal = XmlDefines.XmlMessageCategory.ResSuccessful;
-            return nRetVal;
+            return XmlDefines.XmlMessageCategory.ResSuccessful;
         }
 
         public virtual string getRequestID()
         {
-            string strReqID = m_hStrRequestId;
-            return strReqID;
+            return m_hStrRequestId;
         }
 
         /// <summary>
@@ -220,8 +216,7 @@ namespace BravaRio
         /// </summary>
         public virtual string getResponseID()
         {
-            string strRespID = string.Empty;
-            return strRespID;
+            return string.Empty;
         }
         
         /// <summary>
@@ -392,8 +387,7 @@ namespace BravaRio
 
         public virtual string getSoftphoneID()
         {
-            string strSoftPhoneId = m_hStrSoftPhoneId;
-            return strSoftPhoneId;
+            return m_hStrSoftPhoneId;
         }
         
         /// <summary>
@@ -412,14 +406,12 @@ namespace BravaRio
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            XmlDefines.XmlMessageCategory nRetVal = XmlDefines.XmlMessageCategory.ResError;
-            return nRetVal;
+            return XmlDefines.XmlMessageCategory.ResError;
         }
 
         public virtual string getRequestID()
         {
-            string strReqID = m_hStrRequestId;
-            return strReqID;
+            return m_hStrRequestId;
         }
 
         /// <summary>
@@ -427,8 +419,7 @@ namespace BravaRio
         /// </summary>
         public virtual string getResponseID()
         {
-            string strRespID = string.Empty ;
-            return strRespID;
+            return string.Empty;
         }
 
         /// <summary>
@@ -586,14 +577,12 @@ namespace BravaRio
         /// </summary>
         public virtual bool isSuccessful()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         public virtual string getSoftphoneID()
         {
-            string strSoftPhoneId = m_hStrSoftPhoneId;
-            return strSoftPhoneId;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -601,14 +590,12 @@ namespace BravaRio
         /// </summary>
         public virtual bool isReqIDValid()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            XmlDefines.XmlMessageCategory nRetVal = XmlDefines.XmlMessageCategory.Event;
-            return nRetVal;
+            return XmlDefines.XmlMessageCategory.Event;
         }
 
         /// <summary>
@@ -616,14 +603,12 @@ namespace BravaRio
         /// </summary>
         public virtual string getRequestID()
         {
-            string strReqID = string.Empty;
-            return strReqID;
+            return string.Empty;
         }
 
         public virtual string getResponseID()
         {
-            string strRespID = string.Empty;
-            return strRespID;
+            return string.Empty;
         }
 
         [XmlElement("SFID", IsNullable = false)]
@@ -767,8 +752,7 @@ namespace BravaRio
 
         public virtual bool isSuccessful()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         /// <summary>
@@ -776,32 +760,27 @@ namespace BravaRio
         /// </summary>
         public virtual string getSoftphoneID()
         {
-            string strSoftPhoneId = string.Empty;
-            return strSoftPhoneId;
+            return string.Empty;
         }
 
         public virtual bool isReqIDValid()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            XmlDefines.XmlMessageCategory nRetVal = XmlDefines.XmlMessageCategory.Event;
-            return nRetVal;
+            return XmlDefines.XmlMessageCategory.Event;
         }
 
         public virtual string getRequestID()
         {
-            string strReqID = string.Empty;
-            return strReqID;
+            return string.Empty;
         }
 
         public virtual string getResponseID()
         {
-            string strRespID = string.Empty;
-            return strRespID;
+            return string.Empty;
         }
 
         [XmlElement("HeadsetName", IsNullable = false)]
@@ -944,8 +923,7 @@ namespace BravaRio
 
         public virtual bool isSuccessful()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         /// <summary>
@@ -953,32 +931,27 @@ namespace BravaRio
         /// </summary>
         public virtual string getSoftphoneID()
         {
-            string strSoftPhoneId = string.Empty;
-            return strSoftPhoneId;
+            return string.Empty;
         }
 
         public virtual bool isReqIDValid()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            XmlDefines.XmlMessageCategory nRetVal = XmlDefines.XmlMessageCategory.Event;
-            return nRetVal;
+            return XmlDefines.XmlMessageCategory.Event;
         }
 
         public virtual string getRequestID()
         {
-            string strReqID = string.Empty;
-            return strReqID;
+            return string.Empty;
         }
 
         public virtual string getResponseID()
         {
-            string strRespID = string.Empty;
-            return strRespID;
+            return string.Empty;
         }
 
         [XmlElement("HeadsetName", IsNullable = false)]
@@ -1126,14 +1099,12 @@ namespace BravaRio
         /// </summary>
         public virtual bool isSuccessful()
         {
-           bool bReturn = true;
-           return bReturn;
+           return true;
         }
 
         public virtual string getSoftphoneID()
         {
-            string strSoftPhoneId = m_hStrSoftPhoneId;
-            return strSoftPhoneId;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -1141,26 +1112,22 @@ namespace BravaRio
         /// </summary>
         public virtual bool isReqIDValid()
         {
-            bool bReturn = true;
-            return bReturn;
+            return true;
         }
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            XmlDefines.XmlMessageCategory nRetVal = XmlDefines.XmlMessageCategory.Event;
-            return nRetVal;
+            return XmlDefines.XmlMessageCategory.Event;
         }
 
         public virtual string getRequestID()
         {
-            string strReqID = string.Empty;
-            return strReqID;
+            return string.Empty;
         }
 
         public virtual string getResponseID()
         {
-            string strRespID = string.Empty;
-            return strRespID;
+            return string.Empty;
         }
 
         [XmlElement("SFID", IsNullable = false)]

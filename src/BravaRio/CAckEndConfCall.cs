@@ -144,8 +144,7 @@ namespace BravaRio
 
         public virtual string getSoftphoneID()
         {
-            string hStrSoftphoneID = m_hStrSoftPhoneId;
-            return hStrSoftphoneID;
+            return m_hStrSoftPhoneId;
         }
 
         public virtual bool isReqIDValid()
@@ -164,8 +163,7 @@ namespace BravaRio
 
         public virtual string getRequestID()
         {
-            string hStrRequestID = this.m_hStrRequestId;
-            return hStrRequestID;
+            return this.m_hStrRequestId;
         }
 
         /// <summary>
@@ -173,8 +171,7 @@ namespace BravaRio
         /// </summary>
         public virtual string getResponseID()
         {
-            string str = "";
-            return str;
+            return "";
         }
 
         public virtual byte[] getMessageString()

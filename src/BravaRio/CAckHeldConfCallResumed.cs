@@ -143,8 +143,7 @@ namespace BravaRio
 
         public virtual string getSoftphoneID()
         {
-            string hStrSoftphoneID = m_hStrSoftPhoneId;
-            return hStrSoftphoneID;
+            return m_hStrSoftPhoneId;
         }
 
         public virtual bool isReqIDValid()
@@ -163,8 +162,7 @@ namespace BravaRio
 
         public virtual string getRequestID()
         {
-            string hStrRequestID = this.m_hStrRequestId;
-            return hStrRequestID;
+            return this.m_hStrRequestId;
         }
 
         /// <summary>
@@ -172,8 +170,7 @@ namespace BravaRio
         /// </summary>
         public virtual string getResponseID()
         {
-            string str = "";
-            return str;
+            return "";
         }
 
         public virtual byte[] getMessageString()

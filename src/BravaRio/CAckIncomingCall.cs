@@ -126,8 +126,7 @@ namespace BravaRio
 		}
 		public virtual string getSoftphoneID()
 		{
-			string result = this.m_hStrSoftPhoneId;
-			return result;
+			return this.m_hStrSoftPhoneId;
 		}
 		/// <summary>
 		/// False for both null and empty, so a default-constructed message is never valid.
@@ -147,21 +146,18 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory result = XmlDefines.XmlMessageCategory.XMC_RESPONSE;
-			return result;
+			return XmlDefines.XmlMessageCategory.XMC_RESPONSE;
 		}
 		public virtual string getRequestID()
 		{
-			string result = this.m_hStrRequestId;
-			return result;
+			return this.m_hStrRequestId;
 		}
 		/// <summary>
 		/// An acknowledgement carries no response id of its own, so this is always empty.
 		/// </summary>
 		public virtual string getResponseID()
 		{
-			string result = string.Empty;
-			return result;
+			return string.Empty;
 		}
 		/// <summary>
 		/// There is nothing to release yet. The pattern is kept so that owned resources can be

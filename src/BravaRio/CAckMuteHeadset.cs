@@ -111,8 +111,7 @@ namespace BravaRio
 		}
 		public virtual string getSoftphoneID()
 		{
-			string result = this.m_hStrSoftPhoneId;
-			return result;
+			return this.m_hStrSoftPhoneId;
 		}
 		/// <summary>
 		/// Null or empty ReqID is invalid. A fresh instance is invalid until setRequestID is given
@@ -133,21 +132,18 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory result = XmlDefines.XmlMessageCategory.XMC_RESPONSE;
-			return result;
+			return XmlDefines.XmlMessageCategory.XMC_RESPONSE;
 		}
 		public virtual string getRequestID()
 		{
-			string result = this.m_hStrRequestId;
-			return result;
+			return this.m_hStrRequestId;
 		}
 		/// <summary>
 		/// Always empty, since acks do not carry a response id.
 		/// </summary>
 		public virtual string getResponseID()
 		{
-			string result = string.Empty;
-			return result;
+			return string.Empty;
 		}
 		/// <summary>
 		/// releaseResources is empty. Dispose(true) only calls it.

@@ -123,8 +123,7 @@ namespace BravaRio
 		}
 		public virtual string getSoftphoneID()
 		{
-			string result = this.m_hStrSoftPhoneId;
-			return result;
+			return this.m_hStrSoftPhoneId;
 		}
 		/// <summary>
 		/// Returns false for null or empty, so a default instance fails this check.
@@ -144,21 +143,18 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory result = XmlDefines.XmlMessageCategory.XMC_RESPONSE;
-			return result;
+			return XmlDefines.XmlMessageCategory.XMC_RESPONSE;
 		}
 		public virtual string getRequestID()
 		{
-			string result = this.m_hStrRequestId;
-			return result;
+			return this.m_hStrRequestId;
 		}
 		/// <summary>
 		/// Always empty, because an acknowledgement has no response id.
 		/// </summary>
 		public virtual string getResponseID()
 		{
-			string result = string.Empty;
-			return result;
+			return string.Empty;
 		}
 		/// <summary>
 		/// Nothing is owned yet. releaseResources is the place to free resources if any are added.

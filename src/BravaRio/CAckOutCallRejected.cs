@@ -124,8 +124,7 @@ namespace BravaRio
 		}
 		public virtual string getSoftphoneID()
 		{
-			string result = this.m_hStrSoftPhoneId;
-			return result;
+			return this.m_hStrSoftPhoneId;
 		}
 		/// <summary>
 		/// Null and empty both count as invalid, and that includes the constructor's default.
@@ -145,21 +144,18 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory result = XmlDefines.XmlMessageCategory.XMC_RESPONSE;
-			return result;
+			return XmlDefines.XmlMessageCategory.XMC_RESPONSE;
 		}
 		public virtual string getRequestID()
 		{
-			string result = this.m_hStrRequestId;
-			return result;
+			return this.m_hStrRequestId;
 		}
 		/// <summary>
 		/// An acknowledgement has no response id of its own, so this is always empty.
 		/// </summary>
 		public virtual string getResponseID()
 		{
-			string result = string.Empty;
-			return result;
+			return string.Empty;
 		}
 		/// <summary>
 		/// releaseResources currently frees nothing.

@@ -119,8 +119,7 @@ namespace BravaRio
 		}
 		public virtual string getSoftphoneID()
 		{
-			string result = this.m_hStrSoftPhoneId;
-			return result;
+			return this.m_hStrSoftPhoneId;
 		}
 		/// <summary>
 		/// Invalid when ReqID is null or empty. A fresh instance needs setRequestID first.
@@ -140,21 +139,18 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory result = XmlDefines.XmlMessageCategory.XMC_RESPONSE;
-			return result;
+			return XmlDefines.XmlMessageCategory.XMC_RESPONSE;
 		}
 		public virtual string getRequestID()
 		{
-			string result = this.m_hStrRequestId;
-			return result;
+			return this.m_hStrRequestId;
 		}
 		/// <summary>
 		/// Always empty, since an ack carries no response id.
 		/// </summary>
 		public virtual string getResponseID()
 		{
-			string result = string.Empty;
-			return result;
+			return string.Empty;
 		}
 		/// <summary>
 		/// Only releaseResources runs, and it is empty for now.

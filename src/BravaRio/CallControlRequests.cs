@@ -118,12 +118,11 @@ namespace BravaRio
 			return true;
 		}
 		/// <summary>
-		/// Always returns the category whose underlying value is 0.
+		/// Always returns the request category.
 		/// </summary>
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory e = 0;
-			return e;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{
@@ -134,8 +133,7 @@ namespace BravaRio
 		/// </summary>
 		public virtual string getResponseID()
 		{
-			string e = string.Empty;
-			return e;
+			return string.Empty;
 		}
 		/// <summary>
 		/// This class holds no resources, so there is nothing to release whatever f_bDisposing is.
@@ -246,8 +244,7 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory e = 0;
-			return e;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{
@@ -255,8 +252,7 @@ namespace BravaRio
 		}
 		public virtual string getResponseID()
 		{
-			string e = string.Empty;
-			return e;
+			return string.Empty;
 		}
 		protected virtual void Dispose(bool f_bDisposing)
 		{
@@ -357,8 +353,7 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory e = 0;
-			return e;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{
@@ -366,8 +361,7 @@ namespace BravaRio
 		}
 		public virtual string getResponseID()
 		{
-			string e = string.Empty;
-			return e;
+			return string.Empty;
 		}
 		protected virtual void Dispose(bool f_bDisposing)
 		{
@@ -467,8 +461,7 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory e = 0;
-			return e;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{
@@ -476,8 +469,7 @@ namespace BravaRio
 		}
 		public virtual string getResponseID()
 		{
-			string e = string.Empty;
-			return e;
+			return string.Empty;
 		}
 		protected virtual void Dispose(bool f_bDisposing)
 		{
@@ -597,8 +589,7 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory e = 0;
-			return e;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{
@@ -606,8 +597,7 @@ namespace BravaRio
 		}
 		public virtual string getResponseID()
 		{
-			string e = string.Empty;
-			return e;
+			return string.Empty;
 		}
 		protected virtual void Dispose(bool f_bDisposing)
 		{
@@ -714,8 +704,7 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			XmlDefines.XmlMessageCategory e = 0;
-			return e;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{
@@ -723,8 +712,7 @@ namespace BravaRio
 		}
 		public virtual string getResponseID()
 		{
-			string e = string.Empty;
-			return e;
+			return string.Empty;
 		}
 		protected virtual void Dispose(bool f_bDisposing)
 		{

@@ -94,8 +94,7 @@ namespace BravaRio
   /// </summary>
   public virtual bool isSuccessful()
   {
-   bool boRetVal = true;
-   return boRetVal;
+   return true;
   }
 
   /// <summary>
@@ -103,14 +102,12 @@ namespace BravaRio
   /// </summary>
   public virtual string getSoftphoneID()
   {
-   string hStrRetVal = string.Empty;
-   return hStrRetVal;
+   return string.Empty;
   }
 
   public virtual bool isReqIDValid()
   {
-   bool boRetVal = true;
-   return boRetVal;
+   return true;
   }
 
   /// <summary>
@@ -119,8 +116,7 @@ namespace BravaRio
   /// </summary>
   public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
   {
-   XmlDefines.XmlMessageCategory eRetVal = XmlDefines.XmlMessageCategory.MsgCatEvtNotif;
-   return eRetVal;
+   return XmlDefines.XmlMessageCategory.MsgCatEvtNotif;
   }
 
   /// <summary>
@@ -128,14 +124,12 @@ namespace BravaRio
   /// </summary>
   public virtual string getRequestID()
   {
-   string hStrRetVal = string.Empty;
-   return hStrRetVal;
+   return string.Empty;
   }
 
   public virtual string getResponseID()
   {
-   string hStrRetVal = string.Empty;
-   return hStrRetVal;
+   return string.Empty;
   }
 
   #endregion Sending and Convery Functions
@@ -253,8 +247,7 @@ namespace BravaRio
 
   public virtual bool isSuccessful()
   {
-   bool boRetVal = true;
-   return boRetVal;
+   return true;
   }
 
   /// <summary>
@@ -262,32 +255,27 @@ namespace BravaRio
   /// </summary>
   public virtual string getSoftphoneID()
   {
-   string hStrRetVal = m_hStrSoftPhoneId;
-   return hStrRetVal;
+   return m_hStrSoftPhoneId;
   }
 
   public virtual bool isReqIDValid()
   {
-   bool boRetVal = true;
-   return boRetVal;
+   return true;
   }
 
   public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
   {
-   XmlDefines.XmlMessageCategory eRetVal = XmlDefines.XmlMessageCategory.MsgCatEvtNotif;
-   return eRetVal;
+   return XmlDefines.XmlMessageCategory.MsgCatEvtNotif;
   }
 
   public virtual string getRequestID()
   {
-   string hStrRetVal = string.Empty;
-   return hStrRetVal;
+   return string.Empty;
   }
 
   public virtual string getResponseID()
   {
-   string hStrRetVal = string.Empty;
-   return hStrRetVal;
+   return string.Empty;
   }
 
 
