@@ -202,8 +202,8 @@ namespace BravaRio
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            // Always classed as a successful response, independent of ReturnCode.
-            return XmlDefines.XmlMessageCategory.ResSuccessful;
+            // Always classed as an acknowledgement, whatever its ReturnCode.
+            return XmlDefines.XmlMessageCategory.XmlTypeMsgAck;
         }
 
         public virtual string getRequestID()
@@ -406,7 +406,7 @@ namespace BravaRio
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            return XmlDefines.XmlMessageCategory.ResError;
+            return XmlDefines.XmlMessageCategory.XmlTypeMsgAck;
         }
 
         public virtual string getRequestID()

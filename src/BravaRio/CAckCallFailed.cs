@@ -215,7 +215,7 @@ namespace BravaRio
         //!
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            return XmlDefines.XmlMessageCategory.kCATEGORY_ACKNOWLEDGESERVER;
+            return XmlDefines.XmlMessageCategory.XmlTypeMsgAck;
         }
 
         //!

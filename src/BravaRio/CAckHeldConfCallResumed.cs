@@ -157,7 +157,7 @@ namespace BravaRio
 
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            return (XmlDefines.XmlMessageCategory)(XmlDefines.XmlMessageCategory.XMLMSG_CATEGORY_COMMAND);
+            return (XmlDefines.XmlMessageCategory)(XmlDefines.XmlMessageCategory.XmlTypeMsgAck);
         }
 
         public virtual string getRequestID()

@@ -146,7 +146,7 @@ namespace BravaRio
 		}
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			return XmlDefines.XmlMessageCategory.XMC_RESPONSE;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgAck;
 		}
 		public virtual string getRequestID()
 		{

@@ -143,7 +143,7 @@ namespace BravaRio
 
         public virtual XmlDefines.XmlMessageCategory  getXmlMessageCategory()
         {
-            return XmlDefines.XmlMessageCategory.ACK_XML_MESSAGE;
+            return XmlDefines.XmlMessageCategory.XmlTypeMsgAck;
         }
         public virtual string getRequestID()
         {

@@ -141,7 +141,7 @@ namespace BravaRio
 
         public virtual  XmlDefines.XmlMessageCategory  getXmlMessageCategory()
         {
-            return XmlDefines.XmlMessageCategory.EVENT_XML_MESSAGE;
+            return XmlDefines.XmlMessageCategory.Event;
         }
         public virtual string getRequestID()
         {

@@ -260,7 +260,7 @@ namespace BravaRio
 		{
 			// The receiver uses this category to choose a handler before it knows the concrete
 			// type, so this value must stay REQ for request classes.
-			return XmlDefines.XmlMessageCategory.eXML_MSG_CAT_REQ;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}	// getXmlMessageCategory
 
 		/// <summary>

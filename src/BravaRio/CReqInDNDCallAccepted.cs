@@ -278,7 +278,7 @@ namespace BravaRio
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
 			// The receiver routes on this category first, so it must stay REQ.
-			return XmlDefines.XmlMessageCategory.eXML_MSG_CAT_REQ;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}	// getXmlMessageCategory
 
 		/// <summary>

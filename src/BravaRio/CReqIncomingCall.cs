@@ -281,7 +281,7 @@ namespace BravaRio
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
 			// The receiver picks its handler from this category first, so it must remain REQ.
-			return XmlDefines.XmlMessageCategory.eXML_MSG_CAT_REQ;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}	// getXmlMessageCategory
 
 		/// <summary>

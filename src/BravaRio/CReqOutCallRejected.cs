@@ -153,7 +153,7 @@ namespace BravaRio
 
 		public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
 		{
-			return XmlDefines.XmlMessageCategory.XB_XML_MSGCAT_CALL_REQUEST;
+			return XmlDefines.XmlMessageCategory.XmlTypeMsgReq;
 		}
 		public virtual string getRequestID()
 		{

@@ -217,8 +217,8 @@ namespace BravaRio
         /// <returns>the response's category.</returns>
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
-            // Unlike the requests, this message is reported in the RESPONSE_NO_OVERFLOW category.
-            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.RESPONSE_NO_OVERFLOW;
+            // Unlike the requests, this message is reported in the response category.
+            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.XmlTypeMsgResp;
 
             return enRetVal;
         }

@@ -116,7 +116,7 @@ namespace BravaRio
   /// </summary>
   public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
   {
-   return XmlDefines.XmlMessageCategory.MsgCatEvtNotif;
+   return XmlDefines.XmlMessageCategory.Event;
   }
 
   /// <summary>
@@ -265,7 +265,7 @@ namespace BravaRio
 
   public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
   {
-   return XmlDefines.XmlMessageCategory.MsgCatEvtNotif;
+   return XmlDefines.XmlMessageCategory.Event;
   }
 
   public virtual string getRequestID()

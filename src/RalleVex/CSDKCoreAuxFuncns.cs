@@ -1169,7 +1169,7 @@ namespace RalleVex
 						XmlDefines.XMLMessageType xmlmessageType = f_eMessageType;
 						switch (xmlmessageType)
 						{
-						case XmlDefines.XMLMessageType.SFSetup:
+						case XmlDefines.XMLMessageType.ECLIENTCONTROL:
 						{
 							bool flag2 = 0 == f_hStrMessageName.CompareTo("ReqEstablishConnection");
 							if (flag2)
@@ -1225,7 +1225,7 @@ namespace RalleVex
 							}
 							break;
 						}
-						case XmlDefines.XMLMessageType.SFCallControl:
+						case XmlDefines.XMLMessageType.ECALLEVENTS:
 						{
 							bool flag6 = 0 == f_hStrMessageName.CompareTo("ReqIncomingCall");
 							if (flag6)
@@ -1460,7 +1460,7 @@ namespace RalleVex
 							}
 							break;
 						}
-						case XmlDefines.XMLMessageType.SFAudioControl:
+						case XmlDefines.XMLMessageType.EHEADSETCONTROL:
 						{
 							bool flag22 = 0 == f_hStrMessageName.CompareTo("ReqMuteHeadset");
 							if (flag22)
@@ -1487,7 +1487,7 @@ namespace RalleVex
 							}
 							break;
 						}
-						case XmlDefines.XMLMessageType.SFDebugControl:
+						case XmlDefines.XMLMessageType.ELOGEVENTS:
 						{
 							bool flag24 = 0 == f_hStrMessageName.CompareTo("ReqEnableLogging");
 							if (flag24)
