@@ -152,22 +152,22 @@ namespace BravaRio
         //!
         //! Prepares the received message into it's corresponding message object
         //!
-        //! Deserializes \m_hMemoryStreamObj  message from serialized form to build the
-        //! corresponding AckCallFailed in \m_hObjectToBuildFrom object.
+        //! Deserializes \f_hMemoryStreamObj  message from serialized form to build the
+        //! corresponding AckCallFailed in \f_hObjectToBuildFrom object.
         //!
-        //! \param   m_hMemoryStreamObj  [in] The serialized message object. 
-        //! \param   m_hObjectToBuildFrom  [out] The deserialized message.
+        //! \param   f_hMemoryStreamObj  [in] The serialized message object. 
+        //! \param   f_hObjectToBuildFrom  [out] The deserialized message.
         //! 
         //! \return  A bool value. It is true an AcknowledgeCallFailed is deserialized, false if error or any other message is deserialized.
         //!
         public static bool prepare(
-                                    MemoryStream m_hMemoryStreamObj,
-                                    out CAckCallFailed m_hObjectToBuildFrom)
+                                    MemoryStream f_hMemoryStreamObj,
+                                    out CAckCallFailed f_hObjectToBuildFrom)
         {
             // Passes the expected root name along with the stream. The result and the out object
             // come from deserializeObject.
             return CXMLUtilities.deserializeObject(
-                m_hMemoryStreamObj, CXmlMessages.ciAckCallFailed, out m_hObjectToBuildFrom);
+                f_hMemoryStreamObj, CXmlMessages.ciAckCallFailed, out f_hObjectToBuildFrom);
         }
 
 
