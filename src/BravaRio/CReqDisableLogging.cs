@@ -143,9 +143,7 @@ namespace BravaRio
         public virtual bool isSuccessful()
         {
             // This request has no return code, so success is always reported.
-            bool bnRetVal = true;
-
-            return bnRetVal;
+            return true;
         }
 
         /// <summary>
@@ -154,9 +152,7 @@ namespace BravaRio
         /// <returns>The current Soft Phone ID.</returns>
         public virtual string getSoftphoneID()
         {
-            string strRetVal = m_hStrSoftPhoneId;
-
-            return strRetVal;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -187,9 +183,7 @@ namespace BravaRio
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
             // This request is always reported as NO_CATEGORY.
-            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.NO_CATEGORY;
-
-            return enRetVal;
+            return XmlDefines.XmlMessageCategory.NO_CATEGORY;
         }
 
         /// <summary>
@@ -198,9 +192,7 @@ namespace BravaRio
         /// <returns>the request's ID</returns>
         public virtual string getRequestID()
         {
-            string strRetVal = m_hStrRequestId;
-
-            return strRetVal;
+            return m_hStrRequestId;
         }
 
         /// <summary>
@@ -209,9 +201,7 @@ namespace BravaRio
         /// <returns>the response's ID</returns>
         public virtual string getResponseID()
         {
-            string strRetVal = String.Empty;
-
-            return strRetVal;
+            return String.Empty;
         }
 
         #endregion

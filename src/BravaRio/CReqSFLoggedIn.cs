@@ -151,9 +151,7 @@ namespace BravaRio
         public virtual bool isSuccessful()
         {
             // This notice has no return code, so it always reports success.
-            bool bnRetVal = true;
-
-            return bnRetVal;
+            return true;
         }
 
         /// <summary>
@@ -162,9 +160,7 @@ namespace BravaRio
         /// <returns>The current Soft Phone ID.</returns>
         public virtual string getSoftphoneID()
         {
-            string strRetVal = m_hStrSoftPhoneId;
-
-            return strRetVal;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -195,9 +191,7 @@ namespace BravaRio
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
             // This notice is always reported as NO_CATEGORY.
-            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.NO_CATEGORY;
-
-            return enRetVal;
+            return XmlDefines.XmlMessageCategory.NO_CATEGORY;
         }
 
         /// <summary>
@@ -206,9 +200,7 @@ namespace BravaRio
         /// <returns>the request's ID</returns>
         public virtual string getRequestID()
         {
-            string strRetVal = m_hStrRequestId;
-
-            return strRetVal;
+            return m_hStrRequestId;
         }
 
         /// <summary>
@@ -217,9 +209,7 @@ namespace BravaRio
         /// <returns>the response's ID</returns>
         public virtual string getResponseID()
         {
-            string strRetVal = String.Empty;
-
-            return strRetVal;
+            return String.Empty;
         }
 
         #endregion

@@ -145,9 +145,7 @@ namespace BravaRio
         public virtual bool isSuccessful()
         {
             // This notice has no return code, so success is always reported.
-            bool bnRetVal = true;
-
-            return bnRetVal;
+            return true;
         }
 
         /// <summary>
@@ -156,9 +154,7 @@ namespace BravaRio
         /// <returns>The current Soft Phone ID.</returns>
         public virtual string getSoftphoneID()
         {
-            string strRetVal = m_hStrSoftPhoneId;
-
-            return strRetVal;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -189,9 +185,7 @@ namespace BravaRio
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
             // This notice is always reported as NO_CATEGORY.
-            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.NO_CATEGORY;
-
-            return enRetVal;
+            return XmlDefines.XmlMessageCategory.NO_CATEGORY;
         }
 
         /// <summary>
@@ -200,9 +194,7 @@ namespace BravaRio
         /// <returns>the request's ID</returns>
         public virtual string getRequestID()
         {
-            string strRetVal = m_hStrRequestId;
-
-            return strRetVal;
+            return m_hStrRequestId;
         }
 
         /// <summary>
@@ -211,9 +203,7 @@ namespace BravaRio
         /// <returns>the response's ID</returns>
         public virtual string getResponseID()
         {
-            string strRetVal = String.Empty;
-
-            return strRetVal;
+            return String.Empty;
         }
 
         #endregion

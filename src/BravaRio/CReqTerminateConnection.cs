@@ -150,9 +150,7 @@ namespace BravaRio
         public virtual bool isSuccessful()
         {
             // This request carries no return code, so success is always reported.
-            bool bnRetVal = true;
-
-            return bnRetVal;
+            return true;
         }
 
         /// <summary>
@@ -161,9 +159,7 @@ namespace BravaRio
         /// <returns>The current Soft Phone ID.</returns>
         public virtual string getSoftphoneID()
         {
-            string strRetVal = m_hStrSoftPhoneId;
-
-            return strRetVal;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -194,9 +190,7 @@ namespace BravaRio
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
             // This request is always reported as NO_CATEGORY.
-            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.NO_CATEGORY;
-
-            return enRetVal;
+            return XmlDefines.XmlMessageCategory.NO_CATEGORY;
         }
 
         /// <summary>
@@ -205,9 +199,7 @@ namespace BravaRio
         /// <returns>the request's ID</returns>
         public virtual string getRequestID()
         {
-            string strRetVal = m_hStrRequestId;
-
-            return strRetVal;
+            return m_hStrRequestId;
         }
 
         /// <summary>
@@ -216,9 +208,7 @@ namespace BravaRio
         /// <returns>the response's ID</returns>
         public virtual string getResponseID()
         {
-            string strRetVal = String.Empty;
-
-            return strRetVal;
+            return String.Empty;
         }
 
         #endregion

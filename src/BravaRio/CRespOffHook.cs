@@ -194,9 +194,7 @@ namespace BravaRio
         /// <returns>The current Soft Phone ID.</returns>
         public virtual string getSoftphoneID()
         {
-            string strRetVal = m_hStrSoftPhoneId;
-
-            return strRetVal;
+            return m_hStrSoftPhoneId;
         }
 
         /// <summary>
@@ -206,9 +204,7 @@ namespace BravaRio
         public virtual bool isReqIDValid()
         {
             // A response carries IDForResponse, not ReqID, so this check always passes.
-            bool bnRetVal = true;
-
-            return bnRetVal;
+            return true;
         }
 
         /// <summary>
@@ -218,9 +214,7 @@ namespace BravaRio
         public virtual XmlDefines.XmlMessageCategory getXmlMessageCategory()
         {
             // Unlike the requests, this message is reported in the response category.
-            XmlDefines.XmlMessageCategory enRetVal = XmlDefines.XmlMessageCategory.XmlTypeMsgResp;
-
-            return enRetVal;
+            return XmlDefines.XmlMessageCategory.XmlTypeMsgResp;
         }
 
         /// <summary>
@@ -231,9 +225,7 @@ namespace BravaRio
         {
             // A response has no request ID of its own, so this is always empty. Use getResponseID
             // for the ID being answered.
-            string strRetVal = String.Empty;
-
-            return strRetVal;
+            return String.Empty;
         }
 
         /// <summary>
@@ -242,9 +234,7 @@ namespace BravaRio
         /// <returns>the response's ID</returns>
         public virtual string getResponseID()
         {
-            string strRetVal = m_hStrIDForResponse;
-
-            return strRetVal;
+            return m_hStrIDForResponse;
         }
 
         #endregion
