@@ -12,14 +12,14 @@ namespace BravaRio
         //! Sends the specified formatted stream object into a XML formatted memory stream.
         //!
         //! \param   f_hSocket         [in] The socket for sending the stream object.
-        //! \param   l_hMemoryObj      [in] The stream object to send.
+        //! \param   f_hMemoryObj      [in] The stream object to send.
         //! \param   f_hStrMessage     [out] The error messages.
         //!
         //! \return  true, if the stream is sent sucessfully, false otherwise.
         //!
         static public bool sendObject(
                             Socket f_hSocket,
-                            MemoryStream l_hMemoryObj,
+                            MemoryStream f_hMemoryObj,
                             ref String f_hStrMessage)
         {
             //Inialize the data.
@@ -28,13 +28,13 @@ namespace BravaRio
             // after the XML, so a 100-byte stream puts 101 bytes on the socket.
             byte[] l_arByte = null;
             // Each check below returns false with a reason in f_hStrMessage, and nothing is sent.
-            if (null == l_hMemoryObj)
+            if (null == f_hMemoryObj)
             {
                 f_hStrMessage = "Ending as Memory Stream is invalid.";
                 return false;
             }
             // An empty stream would send only the single zero byte, so it is rejected here.
-            if (0 >= l_hMemoryObj.Length)
+            if (0 >= f_hMemoryObj.Length)
             {
                 f_hStrMessage = "Ending as Memory Stream is empty.";
                 return false;
@@ -57,13 +57,13 @@ namespace BravaRio
             {
                 // Rewinds the stream so it is read from the start even if the caller left it
                 // positioned at the end after writing.
-                l_hMemoryObj.Position = 0;
+                f_hMemoryObj.Position = 0;
                 // Convert.ToInt16 throws OverflowException once Length + 1 exceeds 32767. The
                 // catch below turns that into an "Error:" message and false.
-                l_arByte = new byte[Convert.ToInt16(l_hMemoryObj.Length + 1)];
-                for (l_nIndex = 0; l_nIndex < l_hMemoryObj.Length; ++l_nIndex)
+                l_arByte = new byte[Convert.ToInt16(f_hMemoryObj.Length + 1)];
+                for (l_nIndex = 0; l_nIndex < f_hMemoryObj.Length; ++l_nIndex)
                 {
-                    l_arByte[l_nIndex] = (byte)l_hMemoryObj.ReadByte();
+                    l_arByte[l_nIndex] = (byte)f_hMemoryObj.ReadByte();
                 }
                 if (null != f_hSocket)
                 {
@@ -166,8 +166,6 @@ namespace BravaRio
             MemoryStream l_hMemoryStreamObj = null;
             byte[] l_arByte = null;
             UTF8Encoding l_hEncoding = null;
-            l_arByte = null;
-            l_hMemoryStreamObj = null;
 
             // The bytes are UTF-8, as the messages declare, so non-ASCII text survives into the
             // deserialized object. A null message makes GetBytes throw ArgumentNullException.
