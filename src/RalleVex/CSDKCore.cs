@@ -2242,7 +2242,7 @@ namespace RalleVex
                     }
 
                     /// Update HSU with the response ID
-                    if (0 == (int)f_hMsgBundle.m_hMessageObject.getXmlMessageCategory())
+                    if (XmlDefines.XmlMessageCategory.XmlTypeMsgReq == f_hMsgBundle.m_hMessageObject.getXmlMessageCategory())
                     {
                         hVSFInfo.setCurrentRequestID(hStrResponseID);
                     }
