@@ -15,17 +15,13 @@ namespace IxbeDor
     }
 
     /// <summary>
-    /// State of a softphone call. The helpers name the connected state ACTIVE or CS_Active and a
-    /// call with no state yet IDLE, so these share the values of the core's names.
+    /// State of a softphone call; EINVALID is a call with no state yet.
     /// </summary>
     public enum CallState
     {
         EINVALID = 0,
-        IDLE = EINVALID,
         ERINGING = 1,
         ECS_CONNECTED = 2,
-        ACTIVE = ECS_CONNECTED,
-        CS_Active = ECS_CONNECTED,
         ECS_ON_HOLD = 3,
         ECS_REJECTED = 4,
         EENDED = 5

@@ -19,7 +19,7 @@ namespace RalleVex
 		/// Returns the socket-connected event bytes without sending them. It returns null for a
 		/// null socket.
 		/// </summary>
-		public static byte[] sendConnectedMessage(Socket f_hClientSocket, ref string l_hStrMessage)
+		public static byte[] sendConnectedMessage(Socket f_hClientSocket, ref string f_hStrMessage)
 		{
 			byte[] result;
 			if (null == f_hClientSocket)
@@ -29,8 +29,7 @@ namespace RalleVex
 			else
 			{
 				BravaRio.CEvtSocketConnected cEvtSocketConnected = new BravaRio.CEvtSocketConnected();
-				byte[] messageString = cEvtSocketConnected.getMessageString();
-				result = messageString;
+				result = cEvtSocketConnected.getMessageString();
 			}
 			return result;
 		}
@@ -43,9 +42,7 @@ namespace RalleVex
 		public static string getSoftphoneID(string f_hStrVendorSFName, List<CVSFInfo> f_hlstRegisteredSF)
 		{
 			CVSFInfo cvsfinfo = null;
-			string result = null;
-			cvsfinfo = null;
-			result = string.Empty;
+			string result = string.Empty;
 			checked
 			{
 				List<CVSFInfo>.Enumerator enumerator = f_hlstRegisteredSF.GetEnumerator();
@@ -69,20 +66,18 @@ namespace RalleVex
 		/// </summary>
 		public static string getSoftphoneID(Socket f_hClientSocket, List<CVSFInfo> f_hlstRegisteredSF)
 		{
-			string result = null;
 			CVSFInfo cvsfinfo = null;
 			Socket socket = null;
-			result = string.Empty;
+			string result = string.Empty;
 			checked
 			{
-				string result2;
 				if (null == f_hClientSocket || null == f_hlstRegisteredSF)
 				{
-					result2 = result;
+					return result;
 				}
 				else if (f_hlstRegisteredSF.Count <= 0)
 				{
-					result2 = result;
+					return result;
 				}
 				else
 				{
@@ -97,9 +92,8 @@ namespace RalleVex
 							break;
 						}
 					}
-					result2 = result;
 				}
-				return result2;
+				return result;
 			}
 		}
 
@@ -111,9 +105,6 @@ namespace RalleVex
 		{
 			CVSFInfo cvsfinfo = null;
 			CVSFInfo result = null;
-			cvsfinfo = null;
-			result = null;
-			CVSFInfo result2;
 			checked
 			{
 				List<CVSFInfo>.Enumerator enumerator = f_hlstRegisteredSF.GetEnumerator();
@@ -126,9 +117,8 @@ namespace RalleVex
 						break;
 					}
 				}
-				result2 = result;
 			}
-			return result2;
+			return result;
 		}
 
 		/// <summary>
@@ -139,19 +129,19 @@ namespace RalleVex
 		{
 			checked
 			{
-				int num = f_hlstRegisteredSF.Count - 1;
+				int nLastIndex = f_hlstRegisteredSF.Count - 1;
 				CVSFInfo cvsfinfo = null;
 				int result = -1;
-				int num2 = 0;
-				while (num2 <= num)
+				int nIndex = 0;
+				while (nIndex <= nLastIndex)
 				{
-					cvsfinfo = f_hlstRegisteredSF[num2];
+					cvsfinfo = f_hlstRegisteredSF[nIndex];
 					if (0 == string.Compare(cvsfinfo.getSoftphoneID(), f_hStrSFID))
 					{
-						result = num2;
+						result = nIndex;
 						break;
 					}
-					num2++;
+					nIndex++;
 				}
 				return result;
 			}
@@ -191,10 +181,7 @@ namespace RalleVex
 		public static string getSoftphoneNameFromID(string f_hStrSFID, List<CVSFInfo> f_hlstRegisteredSF)
 		{
 			CVSFInfo cvsfinfo = null;
-			string result = null;
-			cvsfinfo = null;
-			result = string.Empty;
-			string result2;
+			string result = string.Empty;
 			checked
 			{
 				List<CVSFInfo>.Enumerator enumerator = f_hlstRegisteredSF.GetEnumerator();
@@ -207,12 +194,10 @@ namespace RalleVex
 						break;
 					}
 				}
-				result2 = result;
 			}
-			return result2;
+			return result;
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool isValidSoftphone(string f_hStrSFID, List<CVSFInfo> f_hlstRegisteredSF)
 		{
 			checked
@@ -223,8 +208,7 @@ namespace RalleVex
 					while (enumerator.MoveNext())
 					{
 						CVSFInfo cvsfinfo = enumerator.Current;
-						bool flag = 0 == f_hStrSFID.CompareTo(cvsfinfo.getSoftphoneID());
-						if (flag)
+						if (0 == f_hStrSFID.CompareTo(cvsfinfo.getSoftphoneID()))
 						{
 							result = true;
 							return result;
@@ -239,13 +223,11 @@ namespace RalleVex
 		/// <summary>
 		/// A softphone counts as registered if its vendor name maps to a non-empty ID.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool isSoftphoneAlreadyRegistered(string f_hStrSFName, List<CVSFInfo> f_hlstRegisteredSF)
 		{
-			string text = null;
-			text = CSDKCoreAuxFuncns.getSoftphoneID(f_hStrSFName, f_hlstRegisteredSF);
+			string hStrSFID = CSDKCoreAuxFuncns.getSoftphoneID(f_hStrSFName, f_hlstRegisteredSF);
 			bool result;
-			if (string.IsNullOrEmpty(text))
+			if (string.IsNullOrEmpty(hStrSFID))
 			{
 				result = false;
 			}
@@ -262,21 +244,19 @@ namespace RalleVex
 		/// return code is always set to 0 here. The message object must be a
 		/// CReqEstablishConnection, otherwise the as-cast yields null and the member access throws.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool addSoftphoneToList(CParsedMessageBundle f_hMsgBundle, ref IxbeDor.ReturnCode f_nReturnCode, int f_nNewSFID, List<CVSFInfo> f_hlstRegisteredSF, IVSFEventListener f_hEvtListener)
 		{
 			BravaRio.CReqEstablishConnection cReqEstablishConnection = null;
-			string text;
+			string hStrIconPath;
 			CVSFInfo cvsfinfo;
 			bool result;
 			checked
 			{
-				text = null;
+				hStrIconPath = null;
 				cvsfinfo = null;
-				f_nReturnCode = (IxbeDor.ReturnCode)0;
+				f_nReturnCode = IxbeDor.ReturnCode.SUCCESS;
 				cReqEstablishConnection = (f_hMsgBundle.m_hMessageObject as BravaRio.CReqEstablishConnection);
-				bool flag = CSDKCoreAuxFuncns.isSoftphoneAlreadyRegistered(cReqEstablishConnection.m_hStrVendorSFName, f_hlstRegisteredSF);
-				if (flag)
+				if (CSDKCoreAuxFuncns.isSoftphoneAlreadyRegistered(cReqEstablishConnection.m_hStrVendorSFName, f_hlstRegisteredSF))
 				{
 					result = false;
 				}
@@ -284,20 +264,18 @@ namespace RalleVex
 				{
 					cvsfinfo = new CVSFInfo(f_hEvtListener, f_nNewSFID, cReqEstablishConnection.isMuteSupported(), cReqEstablishConnection.isRedialSupported(), cReqEstablishConnection.isOffHookSupported(), cReqEstablishConnection.isHoldSupported());
 					cvsfinfo.setAsClientSocket(f_hMsgBundle.m_hClientSocket);
-					text = string.Empty;
+					hStrIconPath = string.Empty;
 					// The stored entry uses the default icon when the request gives none. The file
-					// at line 264 still gets the path exactly as the request sent it, which can be
-					// empty.
-					bool flag2 = !string.IsNullOrEmpty(cReqEstablishConnection.m_hStrSFIconImagePath);
-					if (flag2)
+					// still gets the path exactly as the request sent it, which can be empty.
+					if (!string.IsNullOrEmpty(cReqEstablishConnection.m_hStrSFIconImagePath))
 					{
-						text = cReqEstablishConnection.m_hStrSFIconImagePath;
+						hStrIconPath = cReqEstablishConnection.m_hStrSFIconImagePath;
 					}
 					else
 					{
-						text = CCommonUtilities.getDefaultIconPath();
+						hStrIconPath = CCommonUtilities.getDefaultIconPath();
 					}
-					cvsfinfo.setSoftphoneDetails(cReqEstablishConnection.m_hStrVendorSFName, text);
+					cvsfinfo.setSoftphoneDetails(cReqEstablishConnection.m_hStrVendorSFName, hStrIconPath);
 					// The entry is added to the in-memory list before it is written to the file,
 					// so a failure while writing leaves it registered in memory.
 					f_hlstRegisteredSF.Add(cvsfinfo);
@@ -308,20 +286,19 @@ namespace RalleVex
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool removeSoftphoneFromList(string f_hStrSoftPhoneId, List<CVSFInfo> f_hlstRegisteredSF)
 		{
 			checked
 			{
-				int num = CSDKCoreAuxFuncns.getSoftphoneIndexFromID(f_hStrSoftPhoneId, f_hlstRegisteredSF);
+				int nIndex = CSDKCoreAuxFuncns.getSoftphoneIndexFromID(f_hStrSoftPhoneId, f_hlstRegisteredSF);
 				bool result;
-				if (num < 0)
+				if (nIndex < 0)
 				{
 					result = false;
 				}
 				else
 				{
-					f_hlstRegisteredSF.RemoveAt(num);
+					f_hlstRegisteredSF.RemoveAt(nIndex);
 					CSDKCoreAuxFuncns.removeVSFInfoFromFile(Convert.ToInt32(f_hStrSoftPhoneId));
 					result = true;
 				}
@@ -329,12 +306,10 @@ namespace RalleVex
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool removeSoftphoneFromList(CParsedMessageBundle f_hMsgBundle, ref IxbeDor.ReturnCode f_nReturnCode, List<CVSFInfo> f_hlstRegisteredSF)
 		{
-			BravaRio.CReqTerminateConnection cReqTerminateConnection = null;
-			f_nReturnCode = (IxbeDor.ReturnCode)0;
-			cReqTerminateConnection = (f_hMsgBundle.m_hMessageObject as BravaRio.CReqTerminateConnection);
+			f_nReturnCode = IxbeDor.ReturnCode.SUCCESS;
+			BravaRio.CReqTerminateConnection cReqTerminateConnection = (f_hMsgBundle.m_hMessageObject as BravaRio.CReqTerminateConnection);
 			return CSDKCoreAuxFuncns.removeSoftphoneFromList(cReqTerminateConnection.m_hStrSoftPhoneId, f_hlstRegisteredSF);
 		}
 
@@ -382,7 +357,6 @@ namespace RalleVex
 		public static CVSFCall getCallOfThisState(List<CVSFCall> f_hlstCallObj, IxbeDor.CallState f_eCallState)
 		{
 			CVSFCall cvsfcall = null;
-			cvsfcall = null;
 			int index = CSDKCoreAuxFuncns.get1stCallOfThisState(f_hlstCallObj, f_eCallState);
 			checked
 			{
@@ -401,40 +375,36 @@ namespace RalleVex
 		/// </summary>
 		public static CVSFCall getCallWithThisID(List<CVSFCall> f_hlstCallObj, string f_hStrCallID)
 		{
-			int num;
+			int nLastIndex;
 			checked
 			{
-				num = f_hlstCallObj.Count - 1;
+				nLastIndex = f_hlstCallObj.Count - 1;
 			}
 			CVSFCall cvsfcall = null;
-			cvsfcall = null;
-			int num2 = 0;
+			int nIndex = 0;
 			checked
 			{
-				while (num2 <= num)
+				while (nIndex <= nLastIndex)
 				{
-					bool flag = f_hlstCallObj[num2].getCallID() == f_hStrCallID;
-					if (flag)
+					if (f_hlstCallObj[nIndex].getCallID() == f_hStrCallID)
 					{
-						cvsfcall = f_hlstCallObj[num2];
+						cvsfcall = f_hlstCallObj[nIndex];
 						break;
 					}
 					else
 					{
-						bool flag2 = f_hlstCallObj[num2].getConfCallID() == f_hStrCallID;
-						if (flag2)
+						if (f_hlstCallObj[nIndex].getConfCallID() == f_hStrCallID)
 						{
-							cvsfcall = f_hlstCallObj[num2];
+							cvsfcall = f_hlstCallObj[nIndex];
 							break;
 						}
 					}
-					num2++;
+					nIndex++;
 				}
 				return cvsfcall;
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool isThereACallOfThisState(List<CVSFCall> f_hlstCallObj, IxbeDor.CallState f_eCallState)
 		{
 			bool result;
@@ -446,9 +416,8 @@ namespace RalleVex
 				}
 				else
 				{
-					int num = CSDKCoreAuxFuncns.get1stCallOfThisState(f_hlstCallObj, f_eCallState);
-					bool flag = num < 0;
-					if (flag)
+					int nIndex = CSDKCoreAuxFuncns.get1stCallOfThisState(f_hlstCallObj, f_eCallState);
+					if (nIndex < 0)
 					{
 						result = false;
 					}
@@ -461,7 +430,6 @@ namespace RalleVex
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool isActiveOutgoingCall(List<CVSFCall> f_hlstCallObjects)
 		{
 			checked
@@ -479,8 +447,7 @@ namespace RalleVex
 						while (enumerator.MoveNext())
 						{
 							cvsfcall = enumerator.Current;
-							bool flag = cvsfcall.getCallState() != IxbeDor.CallState.IDLE && !cvsfcall.isCallIncoming();
-							if (flag)
+							if (cvsfcall.getCallState() != IxbeDor.CallState.EINVALID && !cvsfcall.isCallIncoming())
 							{
 								result = true;
 								return result;
@@ -493,8 +460,7 @@ namespace RalleVex
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
-		public static bool sendCallEvent(string f_hStrCallEvent, string f_hStrSFID, string f_hStrCallID, [MarshalAs(UnmanagedType.U1)] bool f_boIsConfCall, string f_hStrConfID, List<CVSFInfo> f_hlstRegisteredSF, string f_hStrMessage)
+		public static bool sendCallEvent(string f_hStrCallEvent, string f_hStrSFID, string f_hStrCallID, bool f_boIsConfCall, string f_hStrConfID, List<CVSFInfo> f_hlstRegisteredSF, string f_hStrMessage)
 		{
 			BravaRio.CEvtInCallAccepted cEvtInCallAccepted = null;
 			BravaRio.CEvtInCallRejected cEvtInCallRejected = null;
@@ -503,34 +469,23 @@ namespace RalleVex
 			BravaRio.CEvtCallOnHold cEvtCallOnHold = null;
 			BravaRio.CEvtHeldCallResumed cEvtHeldCallResumed = null;
 			Socket socket = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			bool result;
 			checked
 			{
-				cEvtInCallAccepted = null;
-				cEvtInCallRejected = null;
-				cEvtCallEnded = null;
-				cvsfinfo = null;
-				cEvtCallOnHold = null;
-				cEvtHeldCallResumed = null;
-				socket = null;
-				array = null;
-				bool flag = string.IsNullOrEmpty(f_hStrCallEvent) || string.IsNullOrEmpty(f_hStrSFID);
-				if (flag)
+				if (string.IsNullOrEmpty(f_hStrCallEvent) || string.IsNullOrEmpty(f_hStrSFID))
 				{
 					result = false;
 				}
 				else
 				{
-					bool flag2 = string.IsNullOrEmpty(f_hStrCallID) && string.IsNullOrEmpty(f_hStrConfID);
-					if (flag2)
+					if (string.IsNullOrEmpty(f_hStrCallID) && string.IsNullOrEmpty(f_hStrConfID))
 					{
 						result = false;
 					}
 					else
 					{
-						bool flag3 = null == f_hlstRegisteredSF;
-						if (flag3)
+						if (null == f_hlstRegisteredSF)
 						{
 							result = false;
 						}
@@ -548,38 +503,34 @@ namespace RalleVex
 							{
 								try
 								{
-									bool flag4 = 0 == f_hStrCallEvent.CompareTo("EvtInCallAccepted");
-									if (flag4)
+									if (0 == f_hStrCallEvent.CompareTo("EvtInCallAccepted"))
 									{
 										cEvtInCallAccepted = new BravaRio.CEvtInCallAccepted();
 										cEvtInCallAccepted.setSoftphoneID(f_hStrSFID);
 										cEvtInCallAccepted.setCallID(f_hStrCallID);
 										cEvtInCallAccepted.setHeadsetPath(f_hStrMessage);
-										array = cEvtInCallAccepted.getMessageString();
+										arMessage = cEvtInCallAccepted.getMessageString();
 									}
 									else
 									{
-										bool flag5 = 0 == f_hStrCallEvent.CompareTo("EvtInCallRejected");
-										if (flag5)
+										if (0 == f_hStrCallEvent.CompareTo("EvtInCallRejected"))
 										{
 											cEvtInCallRejected = new BravaRio.CEvtInCallRejected();
 											cEvtInCallRejected.setSoftphoneID(f_hStrSFID);
 											cEvtInCallRejected.setCallID(f_hStrCallID);
 											cEvtInCallRejected.setHeadsetPath(f_hStrMessage);
-											array = cEvtInCallRejected.getMessageString();
+											arMessage = cEvtInCallRejected.getMessageString();
 										}
 										else
 										{
-											bool flag6 = 0 == f_hStrCallEvent.CompareTo("EvtCallEnded");
-											if (flag6)
+											if (0 == f_hStrCallEvent.CompareTo("EvtCallEnded"))
 											{
 												cEvtCallEnded = new BravaRio.CEvtCallEnded();
 												cEvtCallEnded.setSoftphoneID(f_hStrSFID);
 												// For a conference call only the conference ID goes
 												// into the ended event, and for an ordinary call
 												// only the call ID.
-												bool flag7 = f_boIsConfCall;
-												if (flag7)
+												if (f_boIsConfCall)
 												{
 													cEvtCallEnded.setConfID(f_hStrConfID);
 												}
@@ -588,39 +539,36 @@ namespace RalleVex
 													cEvtCallEnded.setCallID(f_hStrCallID);
 												}
 												cEvtCallEnded.setHeadsetPath(f_hStrMessage);
-												bool flag8 = null != cvsfinfo;
-												if (flag8)
+												if (null != cvsfinfo)
 												{
 													// Ending a call also clears the cached mute flag, so
 													// the next call on this softphone starts unmuted.
 													cvsfinfo.setMuteStatus(false);
 												}
-												array = cEvtCallEnded.getMessageString();
+												arMessage = cEvtCallEnded.getMessageString();
 											}
 											else
 											{
-												bool flag9 = 0 == f_hStrCallEvent.CompareTo("EvtCallOnHold");
-												if (flag9)
+												if (0 == f_hStrCallEvent.CompareTo("EvtCallOnHold"))
 												{
 													cEvtCallOnHold = new BravaRio.CEvtCallOnHold();
 													cEvtCallOnHold.setSoftphoneID(f_hStrSFID);
 													cEvtCallOnHold.setCallID(f_hStrCallID);
 													cEvtCallOnHold.setHeadsetPath(f_hStrMessage);
-													array = cEvtCallOnHold.getMessageString();
+													arMessage = cEvtCallOnHold.getMessageString();
 												}
 												else
 												{
-													bool flag10 = 0 == f_hStrCallEvent.CompareTo("EvtHeldCallResumed");
-													if (flag10)
+													if (0 == f_hStrCallEvent.CompareTo("EvtHeldCallResumed"))
 													{
 														cEvtHeldCallResumed = new BravaRio.CEvtHeldCallResumed();
 														cEvtHeldCallResumed.setSoftphoneID(f_hStrSFID);
 														cEvtHeldCallResumed.setCallID(f_hStrCallID);
 														cEvtHeldCallResumed.setHeadsetPath(f_hStrMessage);
-														array = cEvtHeldCallResumed.getMessageString();
+														arMessage = cEvtHeldCallResumed.getMessageString();
 														// Pauses for 201 ms after the resume event is built
 														// and before it is sent.
-														Module1.Sleep(201U);
+														NativeMethods.Sleep(201U);
 													}
 												}
 											}
@@ -628,12 +576,11 @@ namespace RalleVex
 									}
 									socket = cvsfinfo.getClientSocket();
 									// Nothing is sent if the event name matched none of the known
-									// names (the array is still null) or if the socket has closed.
+									// names (the message is still null) or if the socket has closed.
 									// In both cases the method returns false.
-									bool flag11 = null != socket && socket.Connected && null != array;
-									if (flag11)
+									if (null != socket && socket.Connected && null != arMessage)
 									{
-										socket.Send(array);
+										socket.Send(arMessage);
 										result = true;
 									}
 									else
@@ -653,47 +600,41 @@ namespace RalleVex
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool endAllActiveStateCalls(List<CVSFCall> f_hlstCallObj, List<CVSFInfo> f_hlstRegisteredSF)
 		{
 			CVSFCall cvsfcall = null;
-			int num = 0;
-			string text = null;
-			cvsfcall = null;
-			num = 0;
-			text = string.Empty;
+			int nIndex = 0;
+			string hStrMessage = string.Empty;
 			checked
 			{
 				// The index only moves forward when the current call is kept. Removing an item
 				// shifts the next item into the same slot, so that slot has to be checked again.
 				// Advancing after a removal would skip a call.
-				while (f_hlstCallObj.Count > num)
+				while (f_hlstCallObj.Count > nIndex)
 				{
-					cvsfcall = f_hlstCallObj[num];
-					// A call is ended if it is ACTIVE, or if it is an outgoing call that is not
-					// IDLE (for example, still ringing out). Incoming calls that are not yet
+					cvsfcall = f_hlstCallObj[nIndex];
+					// A call is ended if it is connected, or if it is an outgoing call that has
+					// a state (for example, still ringing out). Incoming calls that are not yet
 					// active are kept.
-					bool flag = IxbeDor.CallState.ACTIVE == cvsfcall.getCallState() || (!cvsfcall.isCallIncoming() && IxbeDor.CallState.IDLE != cvsfcall.getCallState());
-					if (flag)
+					if (IxbeDor.CallState.ECS_CONNECTED == cvsfcall.getCallState() || (!cvsfcall.isCallIncoming() && IxbeDor.CallState.EINVALID != cvsfcall.getCallState()))
 					{
-						bool flag2 = cvsfcall.isConferenceCall();
-						if (flag2)
+						if (cvsfcall.isConferenceCall())
 						{
 							// Conference calls are ended by their conference ID. Ordinary calls
 							// are ended by their call ID with an empty conference ID. The return
 							// value of the send is not checked, so the call is removed from the
 							// list whether or not the event reached the softphone.
-							CSDKCoreAuxFuncns.sendCallEvent("EvtCallEnded", cvsfcall.getSoftphoneID(), cvsfcall.getCallID(), true, cvsfcall.getConfCallID(), f_hlstRegisteredSF, text);
+							CSDKCoreAuxFuncns.sendCallEvent("EvtCallEnded", cvsfcall.getSoftphoneID(), cvsfcall.getCallID(), true, cvsfcall.getConfCallID(), f_hlstRegisteredSF, hStrMessage);
 						}
 						else
 						{
-							CSDKCoreAuxFuncns.sendCallEvent("EvtCallEnded", cvsfcall.getSoftphoneID(), cvsfcall.getCallID(), false, string.Empty, f_hlstRegisteredSF, text);
+							CSDKCoreAuxFuncns.sendCallEvent("EvtCallEnded", cvsfcall.getSoftphoneID(), cvsfcall.getCallID(), false, string.Empty, f_hlstRegisteredSF, hStrMessage);
 						}
 						f_hlstCallObj.Remove(cvsfcall);
 					}
 					else
 					{
-						num++;
+						nIndex++;
 					}
 				}
 				return true;
@@ -704,7 +645,6 @@ namespace RalleVex
 		/// Gives one combined mute state for all registered softphones. A null list counts as "not
 		/// muted".
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool getAllVSFMuteStatus(List<CVSFInfo> f_hlstRegisteredSF)
 		{
 			checked
@@ -716,36 +656,31 @@ namespace RalleVex
 				}
 				else
 				{
-					bool flag = false;
+					bool boMuted = false;
 					CVSFInfo cvsfinfo = null;
 					using (List<CVSFInfo>.Enumerator enumerator = f_hlstRegisteredSF.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							cvsfinfo = enumerator.Current;
-							bool flag2 = !flag && !cvsfinfo.getMuteStatus();
-							// This works out to flag = flag || muted. Once any softphone reports
-							// mute, flag stays true for the rest of the loop. So the result is
-							// true if at least one registered softphone is muted, and false for an
-							// empty list.
-							flag = !flag2;
+							// Once any softphone reports mute, boMuted stays true for the rest of
+							// the loop. So the result is true if at least one registered softphone
+							// is muted, and false for an empty list.
+							boMuted = boMuted || cvsfinfo.getMuteStatus();
 						}
 					}
-					result = flag;
+					result = boMuted;
 				}
 				return result;
 			}
 		}
 
-		public static void setVSFMuteStatus(string f_hStrSFID, List<CVSFInfo> f_hlstRegisteredSF, [MarshalAs(UnmanagedType.U1)] bool f_boMuteStatus)
+		public static void setVSFMuteStatus(string f_hStrSFID, List<CVSFInfo> f_hlstRegisteredSF, bool f_boMuteStatus)
 		{
-			CVSFInfo cvsfinfo = null;
-			cvsfinfo = CSDKCoreAuxFuncns.getSoftphoneFromID(f_hStrSFID, f_hlstRegisteredSF);
-			bool flag = null == cvsfinfo;
-			if (!flag)
+			CVSFInfo cvsfinfo = CSDKCoreAuxFuncns.getSoftphoneFromID(f_hStrSFID, f_hlstRegisteredSF);
+			if (null != cvsfinfo)
 			{
-				bool flag2 = !cvsfinfo.isMuteSupported();
-				if (!flag2)
+				if (cvsfinfo.isMuteSupported())
 				{
 					cvsfinfo.setMuteStatus(f_boMuteStatus);
 				}
@@ -756,24 +691,19 @@ namespace RalleVex
 		{
 			BravaRio.CEvtOffHook cEvtOffHook = null;
 			CVSFInfo cvsfinfo = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			byte[] result;
 			checked
 			{
-				cEvtOffHook = null;
-				cvsfinfo = null;
-				array = null;
-				bool flag = string.IsNullOrEmpty(f_hStrSFID) || string.IsNullOrEmpty(f_hStrResponseID);
-				if (flag)
+				if (string.IsNullOrEmpty(f_hStrSFID) || string.IsNullOrEmpty(f_hStrResponseID))
 				{
-					result = array;
+					result = arMessage;
 				}
 				else
 				{
-					bool flag2 = null == f_hlstRegisteredSF;
-					if (flag2)
+					if (null == f_hlstRegisteredSF)
 					{
-						result = array;
+						result = arMessage;
 					}
 					else
 					{
@@ -781,13 +711,12 @@ namespace RalleVex
 						cEvtOffHook = new BravaRio.CEvtOffHook();
 						cEvtOffHook.setSoftphoneID(f_hStrSFID);
 						cEvtOffHook.setIDForResponse(f_hStrResponseID);
-						bool flag3 = null != f_hHeadset;
-						if (flag3)
+						if (null != f_hHeadset)
 						{
 							cEvtOffHook.setHeadsetPath(f_hHeadset.m_hStrUSBHSPath);
 						}
-						array = cEvtOffHook.getMessageString();
-						result = array;
+						arMessage = cEvtOffHook.getMessageString();
+						result = arMessage;
 					}
 				}
 				return result;
@@ -796,32 +725,29 @@ namespace RalleVex
 
 		public static byte[] sendOnHookEvent(string f_hStrSFID, string f_hStrResponseID, List<CVSFInfo> f_hlstRegisteredSF, ref string f_hStrMessage)
 		{
-			byte[] array = null;
+			byte[] arMessage = null;
 			BravaRio.CEvtOnHook cEvtOnHook = null;
 			CVSFInfo cvsfinfo = null;
-			cEvtOnHook = null;
-			array = null;
 			checked
 			{
 				byte[] result;
 				if (string.IsNullOrEmpty(f_hStrSFID) || string.IsNullOrEmpty(f_hStrResponseID))
 				{
-					result = array;
+					result = arMessage;
 				}
 				else
 				{
-					bool flag = null == f_hlstRegisteredSF;
-					if (flag)
+					if (null == f_hlstRegisteredSF)
 					{
-						result = array;
+						result = arMessage;
 					}
 					else
 					{
 						cvsfinfo = CSDKCoreAuxFuncns.getSoftphoneFromID(f_hStrSFID, f_hlstRegisteredSF);
 						cEvtOnHook = new BravaRio.CEvtOnHook();
 						cEvtOnHook.setSoftphoneID(f_hStrSFID);
-						array = cEvtOnHook.getMessageString();
-						result = array;
+						arMessage = cEvtOnHook.getMessageString();
+						result = arMessage;
 					}
 				}
 				return result;
@@ -832,24 +758,19 @@ namespace RalleVex
 		{
 			BravaRio.CEvtRedialLastUser cEvtRedialLastUser = null;
 			CVSFInfo cvsfinfo = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			byte[] result;
 			checked
 			{
-				cEvtRedialLastUser = null;
-				cvsfinfo = null;
-				array = null;
-				bool flag = string.IsNullOrEmpty(f_hStrSFID) || string.IsNullOrEmpty(f_hStrResponseID);
-				if (flag)
+				if (string.IsNullOrEmpty(f_hStrSFID) || string.IsNullOrEmpty(f_hStrResponseID))
 				{
-					result = array;
+					result = arMessage;
 				}
 				else
 				{
-					bool flag2 = null == f_hlstRegisteredSF;
-					if (flag2)
+					if (null == f_hlstRegisteredSF)
 					{
-						result = array;
+						result = arMessage;
 					}
 					else
 					{
@@ -858,33 +779,29 @@ namespace RalleVex
 						cEvtRedialLastUser.setSoftphoneID(f_hStrSFID);
 						cEvtRedialLastUser.setIDForResponse(f_hStrResponseID);
 						cEvtRedialLastUser.setHeadsetPath(f_hStrHeadsetPath);
-						array = cEvtRedialLastUser.getMessageString();
-						result = array;
+						arMessage = cEvtRedialLastUser.getMessageString();
+						result = arMessage;
 					}
 				}
 				return result;
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool isSDKSupportedByHSU()
 		{
-			string text = null;
-			string text2 = null;
-			text = CSDKCoreAuxFuncns.getCurrentHSUVersion();
-			text2 = CSDKCoreAuxFuncns.getSupportedHSUVersion();
+			string hStrCurrentVersion = CSDKCoreAuxFuncns.getCurrentHSUVersion();
+			string hStrSupportedVersion = CSDKCoreAuxFuncns.getSupportedHSUVersion();
 			bool result;
 			checked
 			{
-				if (string.IsNullOrEmpty(text))
+				if (string.IsNullOrEmpty(hStrCurrentVersion))
 				{
 					result = true;
 				}
 				else
 				{
-					int num = CSDKCoreAuxFuncns.compareVersions(text, text2);
-					bool flag = num < 0;
-					if (flag)
+					int nComparison = CSDKCoreAuxFuncns.compareVersions(hStrCurrentVersion, hStrSupportedVersion);
+					if (nComparison < 0)
 					{
 						result = false;
 					}
@@ -901,17 +818,13 @@ namespace RalleVex
 		{
 			BravaRio.CEvtMuteSoftphone cEvtMuteSoftphone = null;
 			CVSFInfo cvsfinfo = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			byte[] result;
 			checked
 			{
-				cEvtMuteSoftphone = null;
-				cvsfinfo = null;
-				array = null;
-				bool flag = string.IsNullOrEmpty(f_hStrSFID) || null == f_hlstRegisteredSF;
-				if (flag)
+				if (string.IsNullOrEmpty(f_hStrSFID) || null == f_hlstRegisteredSF)
 				{
-					result = array;
+					result = arMessage;
 				}
 				else
 				{
@@ -919,8 +832,8 @@ namespace RalleVex
 					cEvtMuteSoftphone = new BravaRio.CEvtMuteSoftphone();
 					cEvtMuteSoftphone.setSoftphoneID(f_hStrSFID);
 					cEvtMuteSoftphone.setHeadsetPath(f_hStrMessage);
-					array = cEvtMuteSoftphone.getMessageString();
-					result = array;
+					arMessage = cEvtMuteSoftphone.getMessageString();
+					result = arMessage;
 				}
 				return result;
 			}
@@ -930,17 +843,13 @@ namespace RalleVex
 		{
 			BravaRio.CEvtUnmuteSoftphone cEvtUnmuteSoftphone = null;
 			CVSFInfo cvsfinfo = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			byte[] result;
 			checked
 			{
-				cEvtUnmuteSoftphone = null;
-				cvsfinfo = null;
-				array = null;
-				bool flag = string.IsNullOrEmpty(f_hStrSFID) || null == f_hlstRegisteredSF;
-				if (flag)
+				if (string.IsNullOrEmpty(f_hStrSFID) || null == f_hlstRegisteredSF)
 				{
-					result = array;
+					result = arMessage;
 				}
 				else
 				{
@@ -948,36 +857,29 @@ namespace RalleVex
 					cEvtUnmuteSoftphone = new BravaRio.CEvtUnmuteSoftphone();
 					cEvtUnmuteSoftphone.setSoftphoneID(f_hStrSFID);
 					cEvtUnmuteSoftphone.setHeadsetPath(f_hStrMessage);
-					array = cEvtUnmuteSoftphone.getMessageString();
-					result = array;
+					arMessage = cEvtUnmuteSoftphone.getMessageString();
+					result = arMessage;
 				}
 				return result;
 			}
 		}
 
-		public static byte[] sendHSConnecnEvent([MarshalAs(UnmanagedType.U1)] bool f_boHSConnected, CHeadsetInfo f_hHeadset, ref string f_hStrMessage)
+		public static byte[] sendHSConnecnEvent(bool f_boHSConnected, CHeadsetInfo f_hHeadset, ref string f_hStrMessage)
 		{
 			byte[] result = null;
 			IXMLMessageInterface ixmlMessageInterface = null;
 			BravaRio.CEvtHeadsetConnected cEvtHeadsetConnected = null;
 			BravaRio.CEvtHeadsetDisconnected cEvtHeadsetDisconnected = null;
-			byte[] result2;
 			checked
 			{
-				ixmlMessageInterface = null;
-				cEvtHeadsetConnected = null;
-				cEvtHeadsetDisconnected = null;
-				result = null;
-				bool flag = null == f_hHeadset;
-				if (flag)
+				if (null == f_hHeadset)
 				{
-					result2 = result;
+					return result;
 				}
 				else
 				{
 					ixmlMessageInterface = null;
-					bool boHSConnected = f_boHSConnected;
-					if (boHSConnected)
+					if (f_boHSConnected)
 					{
 						cEvtHeadsetConnected = new BravaRio.CEvtHeadsetConnected();
 						cEvtHeadsetConnected.setHeadsetName(f_hHeadset.m_hStrHSName);
@@ -988,8 +890,7 @@ namespace RalleVex
 					else
 					{
 						cEvtHeadsetDisconnected = new BravaRio.CEvtHeadsetDisconnected();
-						bool flag2 = null != f_hHeadset;
-						if (flag2)
+						if (null != f_hHeadset)
 						{
 							cEvtHeadsetDisconnected.setHeadsetName(f_hHeadset.m_hStrHSName);
 							cEvtHeadsetDisconnected.setHeadsetModel(f_hHeadset.m_hStrModel);
@@ -998,36 +899,31 @@ namespace RalleVex
 						ixmlMessageInterface = cEvtHeadsetDisconnected;
 					}
 					result = ixmlMessageInterface.getMessageString();
-					result2 = result;
 				}
-				return result2;
+				return result;
 			}
 		}
 
 		public static int getPortNumberForCore()
 		{
-			TalsaZa.CSDKDataManager csdkdataManager = null;
-			csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
+			TalsaZa.CSDKDataManager csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
 			csdkdataManager.read();
 			int result;
 			checked
 			{
-				int nXMLMsgListenerPort = csdkdataManager.m_hAppPDSData.m_nXMLMsgListenerPort;
-				result = nXMLMsgListenerPort;
+				result = csdkdataManager.m_hAppPDSData.m_nXMLMsgListenerPort;
 			}
 			return result;
 		}
 
 		public static void modifyPortNumberInPDS(int f_nPortNumber)
 		{
-			TalsaZa.CSDKDataManager csdkdataManager = null;
-			csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
+			TalsaZa.CSDKDataManager csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
 			csdkdataManager.read();
 			int nXMLMsgListenerPort = csdkdataManager.m_hAppPDSData.m_nXMLMsgListenerPort;
-			bool flag = nXMLMsgListenerPort != f_nPortNumber;
 			checked
 			{
-				if (flag)
+				if (nXMLMsgListenerPort != f_nPortNumber)
 				{
 					csdkdataManager.m_hAppPDSData.m_nXMLMsgListenerPort = f_nPortNumber;
 					csdkdataManager.write("PortNumber", f_nPortNumber);
@@ -1041,66 +937,56 @@ namespace RalleVex
 		/// </summary>
 		public static string getExceptionLogFileName()
 		{
-			string text = null;
 			string result = null;
-			text = CCommonUtilities.getLogsFolder();
-			bool flag = !Directory.Exists(text);
+			string hStrLogsFolder = CCommonUtilities.getLogsFolder();
 			checked
 			{
-				if (flag)
+				if (!Directory.Exists(hStrLogsFolder))
 				{
-					Directory.CreateDirectory(text);
+					Directory.CreateDirectory(hStrLogsFolder);
 				}
-				result = string.Format("{0}\\Exception.log", text);
+				result = string.Format("{0}\\Exception.log", hStrLogsFolder);
 				return result;
 			}
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool getLoggingSetting()
 		{
-			TalsaZa.CSDKDataManager csdkdataManager = null;
-			csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
+			TalsaZa.CSDKDataManager csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
 			csdkdataManager.read();
 			checked
 			{
-				bool boLogEntriesToFile = csdkdataManager.m_hAppPDSData.m_boLogEntriesToFile;
-				return boLogEntriesToFile;
+				return csdkdataManager.m_hAppPDSData.m_boLogEntriesToFile;
 			}
 		}
 
-		public static byte[] sendListenerClosedEvent(Socket l_hSocket, string f_hStrReason)
+		public static byte[] sendListenerClosedEvent(Socket f_hSocket, string f_hStrReason)
 		{
 			BravaRio.CEvtListenerClosed cEvtListenerClosed = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			byte[] result;
 			checked
 			{
-				cEvtListenerClosed = null;
-				array = null;
-				string text = string.Empty;
 				cEvtListenerClosed = new BravaRio.CEvtListenerClosed();
 				cEvtListenerClosed.setReason(f_hStrReason);
-				array = cEvtListenerClosed.getMessageString();
-				result = array;
+				arMessage = cEvtListenerClosed.getMessageString();
+				result = arMessage;
 				return result;
 			}
 		}
 
 		public static void showHSUNotSupportedMsg()
 		{
-			string point = null;
-			string point2 = null;
-			point = IxbeDor.CSDKStringDefines.SDK_NOT_SUPPORTED_BY_HSU_VERSION_MESSAGE;
-			point2 = IxbeDor.CSDKStringDefines.SDK_APPLICATION_NAME;
+			string hStrMessage = IxbeDor.CSDKStringDefines.SDK_NOT_SUPPORTED_BY_HSU_VERSION_MESSAGE;
+			string hStrCaption = IxbeDor.CSDKStringDefines.SDK_APPLICATION_NAME;
 			// The message box is shown on the default desktop, so it can appear even when the
 			// process has no window of its own.
-			MessageBox.Show(point, point2, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+			MessageBox.Show(hStrMessage, hStrCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
 		}
 
 		public static byte[] getAckString(string f_hStrMessageName, string f_hStrSFID, XmlDefines.XMLMessageType f_eMessageType, CParsedMessageBundle f_hMsgObject, IxbeDor.ReturnCode f_nReturnCode)
 		{
-			byte[] array = null;
+			byte[] arMessage = null;
 			BravaRio.CReqEstablishConnection cReqEstablishConnection = null;
 			BravaRio.CAckEstablishConnection cAckEstablishConnection = null;
 			BravaRio.CReqTerminateConnection cReqTerminateConnection = null;
@@ -1149,20 +1035,18 @@ namespace RalleVex
 			BravaRio.CAckEnableLogging cAckEnableLogging = null;
 			BravaRio.CReqDisableLogging cReqDisableLogging = null;
 			BravaRio.CAckDisableLogging cAckDisableLogging = null;
-			array = null;
 			byte[] result;
 			checked
 			{
 				if (string.IsNullOrEmpty(f_hStrMessageName))
 				{
-					result = array;
+					result = arMessage;
 				}
 				else
 				{
-					bool flag = null == f_hMsgObject;
-					if (flag)
+					if (null == f_hMsgObject)
 					{
-						result = array;
+						result = arMessage;
 					}
 					else
 					{
@@ -1171,8 +1055,7 @@ namespace RalleVex
 						{
 						case XmlDefines.XMLMessageType.ECLIENTCONTROL:
 						{
-							bool flag2 = 0 == f_hStrMessageName.CompareTo("ReqEstablishConnection");
-							if (flag2)
+							if (0 == f_hStrMessageName.CompareTo("ReqEstablishConnection"))
 							{
 								cReqEstablishConnection = (f_hMsgObject.m_hMessageObject as BravaRio.CReqEstablishConnection);
 								cAckEstablishConnection = new BravaRio.CAckEstablishConnection();
@@ -1182,43 +1065,40 @@ namespace RalleVex
 								// acknowledgements copy the ID from the request.
 								cAckEstablishConnection.setSoftphoneID(f_hStrSFID);
 								cAckEstablishConnection.setReturnCode((int)f_nReturnCode);
-								array = cAckEstablishConnection.getMessageString();
+								arMessage = cAckEstablishConnection.getMessageString();
 							}
 							else
 							{
-								bool flag3 = 0 == f_hStrMessageName.CompareTo("ReqTerminateConnection");
-								if (flag3)
+								if (0 == f_hStrMessageName.CompareTo("ReqTerminateConnection"))
 								{
 									cReqTerminateConnection = (f_hMsgObject.m_hMessageObject as BravaRio.CReqTerminateConnection);
 									cAckTerminateConnection = new BravaRio.CAckTerminateConnection();
 									cAckTerminateConnection.setRequestID(cReqTerminateConnection.m_hStrRequestId);
 									cAckTerminateConnection.setSoftphoneID(cReqTerminateConnection.m_hStrSoftPhoneId);
 									cAckTerminateConnection.setReturnCode((int)f_nReturnCode);
-									array = cAckTerminateConnection.getMessageString();
+									arMessage = cAckTerminateConnection.getMessageString();
 								}
 								else
 								{
-									bool flag4 = 0 == f_hStrMessageName.CompareTo("ReqSFLoggedIn");
-									if (flag4)
+									if (0 == f_hStrMessageName.CompareTo("ReqSFLoggedIn"))
 									{
 										cReqSFLoggedIn = (f_hMsgObject.m_hMessageObject as BravaRio.CReqSFLoggedIn);
 										cAckSFLoggedIn = new BravaRio.CAckSFLoggedIn();
 										cAckSFLoggedIn.setRequestID(cReqSFLoggedIn.m_hStrRequestId);
 										cAckSFLoggedIn.setSoftphoneID(cReqSFLoggedIn.m_hStrSoftPhoneId);
 										cAckSFLoggedIn.setReturnCode((int)f_nReturnCode);
-										array = cAckSFLoggedIn.getMessageString();
+										arMessage = cAckSFLoggedIn.getMessageString();
 									}
 									else
 									{
-										bool flag5 = 0 == f_hStrMessageName.CompareTo("ReqSFLoggedOut");
-										if (flag5)
+										if (0 == f_hStrMessageName.CompareTo("ReqSFLoggedOut"))
 										{
 											cReqSFLoggedOut = (f_hMsgObject.m_hMessageObject as BravaRio.CReqSFLoggedOut);
 											cAckSFLoggedOut = new BravaRio.CAckSFLoggedOut();
 											cAckSFLoggedOut.setRequestID(cReqSFLoggedOut.m_hStrRequestId);
 											cAckSFLoggedOut.setSoftphoneID(cReqSFLoggedOut.m_hStrSoftPhoneId);
 											cAckSFLoggedOut.setReturnCode((int)f_nReturnCode);
-											array = cAckSFLoggedOut.getMessageString();
+											arMessage = cAckSFLoggedOut.getMessageString();
 										}
 									}
 								}
@@ -1227,8 +1107,7 @@ namespace RalleVex
 						}
 						case XmlDefines.XMLMessageType.ECALLEVENTS:
 						{
-							bool flag6 = 0 == f_hStrMessageName.CompareTo("ReqIncomingCall");
-							if (flag6)
+							if (0 == f_hStrMessageName.CompareTo("ReqIncomingCall"))
 							{
 								cReqIncomingCall = (f_hMsgObject.m_hMessageObject as BravaRio.CReqIncomingCall);
 								cAckIncomingCall = new BravaRio.CAckIncomingCall();
@@ -1236,12 +1115,11 @@ namespace RalleVex
 								cAckIncomingCall.setSoftphoneID(cReqIncomingCall.getSoftphoneID());
 								cAckIncomingCall.setCallID(cReqIncomingCall.m_hStrCallID);
 								cAckIncomingCall.setReturnCode((int)f_nReturnCode);
-								array = cAckIncomingCall.getMessageString();
+								arMessage = cAckIncomingCall.getMessageString();
 							}
 							else
 							{
-								bool flag7 = 0 == f_hStrMessageName.CompareTo("ReqFirstIncomingCall");
-								if (flag7)
+								if (0 == f_hStrMessageName.CompareTo("ReqFirstIncomingCall"))
 								{
 									cReqFirstIncomingCall = (f_hMsgObject.m_hMessageObject as BravaRio.CReqFirstIncomingCall);
 									// The first incoming call is acknowledged with the same
@@ -1251,12 +1129,11 @@ namespace RalleVex
 									cAckIncomingCall2.setSoftphoneID(cReqFirstIncomingCall.getSoftphoneID());
 									cAckIncomingCall2.setCallID(cReqFirstIncomingCall.m_hStrCallID);
 									cAckIncomingCall2.setReturnCode((int)f_nReturnCode);
-									array = cAckIncomingCall2.getMessageString();
+									arMessage = cAckIncomingCall2.getMessageString();
 								}
 								else
 								{
-									bool flag8 = 0 == f_hStrMessageName.CompareTo("ReqInCallAccepted");
-									if (flag8)
+									if (0 == f_hStrMessageName.CompareTo("ReqInCallAccepted"))
 									{
 										cReqInCallAccepted = (f_hMsgObject.m_hMessageObject as BravaRio.CReqInCallAccepted);
 										cAckInCallAccepted = new BravaRio.CAckInCallAccepted();
@@ -1264,12 +1141,11 @@ namespace RalleVex
 										cAckInCallAccepted.setSoftphoneID(cReqInCallAccepted.getSoftphoneID());
 										cAckInCallAccepted.setCallID(cReqInCallAccepted.m_hStrCallID);
 										cAckInCallAccepted.setReturnCode((int)f_nReturnCode);
-										array = cAckInCallAccepted.getMessageString();
+										arMessage = cAckInCallAccepted.getMessageString();
 									}
 									else
 									{
-										bool flag9 = 0 == f_hStrMessageName.CompareTo("ReqActiveDeviceChanged");
-										if (flag9)
+										if (0 == f_hStrMessageName.CompareTo("ReqActiveDeviceChanged"))
 										{
 											cReqActiveDeviceChanged = (f_hMsgObject.m_hMessageObject as BravaRio.CReqActiveDeviceChanged);
 											cAckActiveDeviceChanged = new BravaRio.CAckActiveDeviceChanged();
@@ -1281,12 +1157,11 @@ namespace RalleVex
 											// acknowledgement echoes the headset status string
 											// back.
 											cAckActiveDeviceChanged.setHSStatus(cReqActiveDeviceChanged.m_hStrHSStatus);
-											array = cAckActiveDeviceChanged.getMessageString();
+											arMessage = cAckActiveDeviceChanged.getMessageString();
 										}
 										else
 										{
-											bool flag10 = 0 == f_hStrMessageName.CompareTo("ReqCallEnded");
-											if (flag10)
+											if (0 == f_hStrMessageName.CompareTo("ReqCallEnded"))
 											{
 												cReqCallEnded = (f_hMsgObject.m_hMessageObject as BravaRio.CReqCallEnded);
 												cAckCallEnded = new BravaRio.CAckCallEnded();
@@ -1294,12 +1169,11 @@ namespace RalleVex
 												cAckCallEnded.setSoftphoneID(cReqCallEnded.getSoftphoneID());
 												cAckCallEnded.setReturnCode((int)f_nReturnCode);
 												cAckCallEnded.setCallID(cReqCallEnded.m_hStrCallID);
-												array = cAckCallEnded.getMessageString();
+												arMessage = cAckCallEnded.getMessageString();
 											}
 											else
 											{
-												bool flag11 = 0 == f_hStrMessageName.CompareTo("ReqInCallRejected");
-												if (flag11)
+												if (0 == f_hStrMessageName.CompareTo("ReqInCallRejected"))
 												{
 													cReqInCallRejected = (f_hMsgObject.m_hMessageObject as BravaRio.CReqInCallRejected);
 													cAckInCallRejected = new BravaRio.CAckInCallRejected();
@@ -1307,12 +1181,11 @@ namespace RalleVex
 													cAckInCallRejected.setSoftphoneID(cReqInCallRejected.getSoftphoneID());
 													cAckInCallRejected.setCallID(cReqInCallRejected.m_hStrCallID);
 													cAckInCallRejected.setReturnCode((int)f_nReturnCode);
-													array = cAckInCallRejected.getMessageString();
+													arMessage = cAckInCallRejected.getMessageString();
 												}
 												else
 												{
-													bool flag12 = 0 == f_hStrMessageName.CompareTo("ReqCallHeld");
-													if (flag12)
+													if (0 == f_hStrMessageName.CompareTo("ReqCallHeld"))
 													{
 														cReqCallHeld = (f_hMsgObject.m_hMessageObject as BravaRio.CReqCallHeld);
 														cAckCallHeld = new BravaRio.CAckCallHeld();
@@ -1320,12 +1193,11 @@ namespace RalleVex
 														cAckCallHeld.setSoftphoneID(cReqCallHeld.getSoftphoneID());
 														cAckCallHeld.setCallID(cReqCallHeld.m_hStrCallID);
 														cAckCallHeld.setReturnCode((int)f_nReturnCode);
-														array = cAckCallHeld.getMessageString();
+														arMessage = cAckCallHeld.getMessageString();
 													}
 													else
 													{
-														bool flag13 = 0 == f_hStrMessageName.CompareTo("ReqHeldCallResumed");
-														if (flag13)
+														if (0 == f_hStrMessageName.CompareTo("ReqHeldCallResumed"))
 														{
 															cReqHeldCallResumed = (f_hMsgObject.m_hMessageObject as BravaRio.CReqHeldCallResumed);
 															cAckHeldCallResumed = new BravaRio.CAckHeldCallResumed();
@@ -1333,12 +1205,11 @@ namespace RalleVex
 															cAckHeldCallResumed.setSoftphoneID(cReqHeldCallResumed.getSoftphoneID());
 															cAckHeldCallResumed.setCallID(cReqHeldCallResumed.m_hStrCallID);
 															cAckHeldCallResumed.setReturnCode((int)f_nReturnCode);
-															array = cAckHeldCallResumed.getMessageString();
+															arMessage = cAckHeldCallResumed.getMessageString();
 														}
 														else
 														{
-															bool flag14 = 0 == f_hStrMessageName.CompareTo("ReqOutgoingCall");
-															if (flag14)
+															if (0 == f_hStrMessageName.CompareTo("ReqOutgoingCall"))
 															{
 																cReqOutgoingCall = (f_hMsgObject.m_hMessageObject as BravaRio.CReqOutgoingCall);
 																cAckOutgoingCall = new BravaRio.CAckOutgoingCall();
@@ -1346,12 +1217,11 @@ namespace RalleVex
 																cAckOutgoingCall.setSoftphoneID(cReqOutgoingCall.getSoftphoneID());
 																cAckOutgoingCall.setCallID(cReqOutgoingCall.m_hStrCallID);
 																cAckOutgoingCall.setReturnCode((int)f_nReturnCode);
-																array = cAckOutgoingCall.getMessageString();
+																arMessage = cAckOutgoingCall.getMessageString();
 															}
 															else
 															{
-																bool flag15 = 0 == f_hStrMessageName.CompareTo("ReqOutCallAccepted");
-																if (flag15)
+																if (0 == f_hStrMessageName.CompareTo("ReqOutCallAccepted"))
 																{
 																	cReqOutCallAccepted = (f_hMsgObject.m_hMessageObject as BravaRio.CReqOutCallAccepted);
 																	cAckOutCallAccepted = new BravaRio.CAckOutCallAccepted();
@@ -1359,12 +1229,11 @@ namespace RalleVex
 																	cAckOutCallAccepted.setSoftphoneID(cReqOutCallAccepted.getSoftphoneID());
 																	cAckOutCallAccepted.setCallID(cReqOutCallAccepted.m_hStrCallID);
 																	cAckOutCallAccepted.setReturnCode((int)f_nReturnCode);
-																	array = cAckOutCallAccepted.getMessageString();
+																	arMessage = cAckOutCallAccepted.getMessageString();
 																}
 																else
 																{
-																	bool flag16 = 0 == f_hStrMessageName.CompareTo("ReqOutCallRejected");
-																	if (flag16)
+																	if (0 == f_hStrMessageName.CompareTo("ReqOutCallRejected"))
 																	{
 																		cReqOutCallRejected = (f_hMsgObject.m_hMessageObject as BravaRio.CReqOutCallRejected);
 																		cAckOutCallRejected = new BravaRio.CAckOutCallRejected();
@@ -1372,12 +1241,11 @@ namespace RalleVex
 																		cAckOutCallRejected.setSoftphoneID(cReqOutCallRejected.getSoftphoneID());
 																		cAckOutCallRejected.setCallID(cReqOutCallRejected.m_hStrCallID);
 																		cAckOutCallRejected.setReturnCode((int)f_nReturnCode);
-																		array = cAckOutCallRejected.getMessageString();
+																		arMessage = cAckOutCallRejected.getMessageString();
 																	}
 																	else
 																	{
-																		bool flag17 = 0 == f_hStrMessageName.CompareTo("ReqStartConfCall");
-																		if (flag17)
+																		if (0 == f_hStrMessageName.CompareTo("ReqStartConfCall"))
 																		{
 																			cReqStartConfCall = (f_hMsgObject.m_hMessageObject as BravaRio.CReqStartConfCall);
 																			cAckStartConfCall = new BravaRio.CAckStartConfCall();
@@ -1385,12 +1253,11 @@ namespace RalleVex
 																			cAckStartConfCall.setSoftphoneID(cReqStartConfCall.getSoftphoneID());
 																			cAckStartConfCall.setConfID(cReqStartConfCall.m_hStrConfID);
 																			cAckStartConfCall.setReturnCode((int)f_nReturnCode);
-																			array = cAckStartConfCall.getMessageString();
+																			arMessage = cAckStartConfCall.getMessageString();
 																		}
 																		else
 																		{
-																			bool flag18 = 0 == f_hStrMessageName.CompareTo("ReqEndConfCall");
-																			if (flag18)
+																			if (0 == f_hStrMessageName.CompareTo("ReqEndConfCall"))
 																			{
 																				cReqEndConfCall = (f_hMsgObject.m_hMessageObject as BravaRio.CReqEndConfCall);
 																				cAckEndConfCall = new BravaRio.CAckEndConfCall();
@@ -1398,12 +1265,11 @@ namespace RalleVex
 																				cAckEndConfCall.setSoftphoneID(cReqEndConfCall.getSoftphoneID());
 																				cAckEndConfCall.setConfID(cReqEndConfCall.m_hStrConfID);
 																				cAckEndConfCall.setReturnCode((int)f_nReturnCode);
-																				array = cAckEndConfCall.getMessageString();
+																				arMessage = cAckEndConfCall.getMessageString();
 																			}
 																			else
 																			{
-																				bool flag19 = 0 == f_hStrMessageName.CompareTo("ReqConfCallOnHold");
-																				if (flag19)
+																				if (0 == f_hStrMessageName.CompareTo("ReqConfCallOnHold"))
 																				{
 																					cReqConfCallOnHold = (f_hMsgObject.m_hMessageObject as BravaRio.CReqConfCallOnHold);
 																					cAckConfCallOnHold = new BravaRio.CAckConfCallOnHold();
@@ -1411,12 +1277,11 @@ namespace RalleVex
 																					cAckConfCallOnHold.setSoftphoneID(cReqConfCallOnHold.getSoftphoneID());
 																					cAckConfCallOnHold.setConfID(cReqConfCallOnHold.m_hStrConfID);
 																					cAckConfCallOnHold.setReturnCode((int)f_nReturnCode);
-																					array = cAckConfCallOnHold.getMessageString();
+																					arMessage = cAckConfCallOnHold.getMessageString();
 																				}
 																				else
 																				{
-																					bool flag20 = 0 == f_hStrMessageName.CompareTo("ReqHeldConfCallResumed");
-																					if (flag20)
+																					if (0 == f_hStrMessageName.CompareTo("ReqHeldConfCallResumed"))
 																					{
 																						cReqHeldConfCallResumed = (f_hMsgObject.m_hMessageObject as BravaRio.CReqHeldConfCallResumed);
 																						cAckHeldConfCallResumed = new BravaRio.CAckHeldConfCallResumed();
@@ -1424,12 +1289,11 @@ namespace RalleVex
 																						cAckHeldConfCallResumed.setSoftphoneID(cReqHeldConfCallResumed.getSoftphoneID());
 																						cAckHeldConfCallResumed.setConfID(cReqHeldConfCallResumed.m_hStrConfID);
 																						cAckHeldConfCallResumed.setReturnCode((int)f_nReturnCode);
-																						array = cAckHeldConfCallResumed.getMessageString();
+																						arMessage = cAckHeldConfCallResumed.getMessageString();
 																					}
 																					else
 																					{
-																						bool flag21 = 0 == f_hStrMessageName.CompareTo("ReqCallFailed");
-																						if (flag21)
+																						if (0 == f_hStrMessageName.CompareTo("ReqCallFailed"))
 																						{
 																							cReqCallFailed = (f_hMsgObject.m_hMessageObject as BravaRio.CReqCallFailed);
 																							cAckCallFailed = new BravaRio.CAckCallFailed();
@@ -1441,7 +1305,7 @@ namespace RalleVex
 																							// can belong to either kind of call.
 																							cAckCallFailed.setConfID(cReqCallFailed.m_hStrConfID);
 																							cAckCallFailed.setReturnCode((int)f_nReturnCode);
-																							array = cAckCallFailed.getMessageString();
+																							arMessage = cAckCallFailed.getMessageString();
 																						}
 																					}
 																				}
@@ -1462,60 +1326,56 @@ namespace RalleVex
 						}
 						case XmlDefines.XMLMessageType.EHEADSETCONTROL:
 						{
-							bool flag22 = 0 == f_hStrMessageName.CompareTo("ReqMuteHeadset");
-							if (flag22)
+							if (0 == f_hStrMessageName.CompareTo("ReqMuteHeadset"))
 							{
 								cReqMuteHeadset = (f_hMsgObject.m_hMessageObject as BravaRio.CReqMuteHeadset);
 								cAckMuteHeadset = new BravaRio.CAckMuteHeadset();
 								cAckMuteHeadset.setRequestID(cReqMuteHeadset.m_hStrRequestId);
 								cAckMuteHeadset.setSoftphoneID(cReqMuteHeadset.getSoftphoneID());
 								cAckMuteHeadset.setReturnCode((int)f_nReturnCode);
-								array = cAckMuteHeadset.getMessageString();
+								arMessage = cAckMuteHeadset.getMessageString();
 							}
 							else
 							{
-								bool flag23 = 0 == f_hStrMessageName.CompareTo("ReqUnmuteHeadset");
-								if (flag23)
+								if (0 == f_hStrMessageName.CompareTo("ReqUnmuteHeadset"))
 								{
 									cReqUnmuteHeadset = (f_hMsgObject.m_hMessageObject as BravaRio.CReqUnmuteHeadset);
 									cAckUnmuteHeadset = new BravaRio.CAckUnmuteHeadset();
 									cAckUnmuteHeadset.setRequestID(cReqUnmuteHeadset.m_hStrRequestId);
 									cAckUnmuteHeadset.setSoftphoneID(cReqUnmuteHeadset.getSoftphoneID());
 									cAckUnmuteHeadset.setReturnCode((int)f_nReturnCode);
-									array = cAckUnmuteHeadset.getMessageString();
+									arMessage = cAckUnmuteHeadset.getMessageString();
 								}
 							}
 							break;
 						}
 						case XmlDefines.XMLMessageType.ELOGEVENTS:
 						{
-							bool flag24 = 0 == f_hStrMessageName.CompareTo("ReqEnableLogging");
-							if (flag24)
+							if (0 == f_hStrMessageName.CompareTo("ReqEnableLogging"))
 							{
 								cReqEnableLogging = (f_hMsgObject.m_hMessageObject as BravaRio.CReqEnableLogging);
 								cAckEnableLogging = new BravaRio.CAckEnableLogging();
 								cAckEnableLogging.setRequestID(cReqEnableLogging.m_hStrRequestId);
 								cAckEnableLogging.setSoftphoneID(cReqEnableLogging.getSoftphoneID());
 								cAckEnableLogging.setReturnCode((int)f_nReturnCode);
-								array = cAckEnableLogging.getMessageString();
+								arMessage = cAckEnableLogging.getMessageString();
 							}
 							else
 							{
-								bool flag25 = 0 == f_hStrMessageName.CompareTo("ReqDisableLogging");
-								if (flag25)
+								if (0 == f_hStrMessageName.CompareTo("ReqDisableLogging"))
 								{
 									cReqDisableLogging = (f_hMsgObject.m_hMessageObject as BravaRio.CReqDisableLogging);
 									cAckDisableLogging = new BravaRio.CAckDisableLogging();
 									cAckDisableLogging.setRequestID(cReqDisableLogging.m_hStrRequestId);
 									cAckDisableLogging.setSoftphoneID(cReqDisableLogging.getSoftphoneID());
 									cAckDisableLogging.setReturnCode((int)f_nReturnCode);
-									array = cAckDisableLogging.getMessageString();
+									arMessage = cAckDisableLogging.getMessageString();
 								}
 							}
 							break;
 						}
 						}
-						result = array;
+						result = arMessage;
 					}
 				}
 				return result;
@@ -1527,11 +1387,9 @@ namespace RalleVex
 		/// </summary>
 		public static List<string> getListOfSupportedVID()
 		{
-			TalsaZa.CSDKDataManager csdkdataManager = null;
-			List<string> result = null;
-			csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
+			TalsaZa.CSDKDataManager csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
 			csdkdataManager.read();
-			result = csdkdataManager.m_hAppPDSData.m_hlstStrVIDSupportedHS;
+			List<string> result = csdkdataManager.m_hAppPDSData.m_hlstStrVIDSupportedHS;
 			return result;
 		}
 
@@ -1540,56 +1398,43 @@ namespace RalleVex
 		/// </summary>
 		public static List<string> getAMSupportedHS()
 		{
-			TalsaZa.CSDKDataManager csdkdataManager = null;
-			List<string> result = null;
-			csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
+			TalsaZa.CSDKDataManager csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
 			csdkdataManager.read();
-			result = csdkdataManager.m_hAppPDSData.m_hlstAMSupportedHS;
+			List<string> result = csdkdataManager.m_hAppPDSData.m_hlstAMSupportedHS;
 			return result;
 		}
 
 		public static string getVSFInfoFileName()
 		{
-			string text = null;
 			// getHSUInstallLocn already ends in a backslash, so this path contains a doubled
 			// separator, which Windows path handling accepts.
-			text = string.Format("{0}\\{1}", CSDKCoreAuxFuncns.getHSUInstallLocn(), IxbeDor.CSDKStringDefines.VSF_INFO_FILENAME);
-			string result = text;
-			return result;
+			string hStrFileName = string.Format("{0}\\{1}", CSDKCoreAuxFuncns.getHSUInstallLocn(), IxbeDor.CSDKStringDefines.VSF_INFO_FILENAME);
+			return hStrFileName;
 		}
 
-		[return: MarshalAs(UnmanagedType.U1)]
-		public static bool sendCallEventForDevChange(string f_hStrCallEvent, string f_hStrSFID, string f_hStrCallID, [MarshalAs(UnmanagedType.U1)] bool f_boIsConfCall, string f_hStrConfID, List<CVSFInfo> f_hlstRegisteredSF, ref string f_hStrMessage, CHeadsetInfo f_hHeadset)
+		public static bool sendCallEventForDevChange(string f_hStrCallEvent, string f_hStrSFID, string f_hStrCallID, bool f_boIsConfCall, string f_hStrConfID, List<CVSFInfo> f_hlstRegisteredSF, ref string f_hStrMessage, CHeadsetInfo f_hHeadset)
 		{
 			BravaRio.CEvtInCallAcceptedOnOffhook cEvtInCallAcceptedOnOffhook = null;
 			BravaRio.CEvtCallOnHold cEvtCallOnHold = null;
 			BravaRio.CEvtHeldCallResumed cEvtHeldCallResumed = null;
 			Socket socket = null;
-			byte[] array = null;
+			byte[] arMessage = null;
 			bool result;
 			checked
 			{
-				cEvtInCallAcceptedOnOffhook = null;
-				cEvtCallOnHold = null;
-				cEvtHeldCallResumed = null;
-				socket = null;
-				array = null;
-				bool flag = string.IsNullOrEmpty(f_hStrCallEvent) || string.IsNullOrEmpty(f_hStrSFID);
-				if (flag)
+				if (string.IsNullOrEmpty(f_hStrCallEvent) || string.IsNullOrEmpty(f_hStrSFID))
 				{
 					result = false;
 				}
 				else
 				{
-					bool flag2 = string.IsNullOrEmpty(f_hStrCallID) && string.IsNullOrEmpty(f_hStrConfID);
-					if (flag2)
+					if (string.IsNullOrEmpty(f_hStrCallID) && string.IsNullOrEmpty(f_hStrConfID))
 					{
 						result = false;
 					}
 					else
 					{
-						bool flag3 = null == f_hlstRegisteredSF;
-						if (flag3)
+						if (null == f_hlstRegisteredSF)
 						{
 							result = false;
 						}
@@ -1604,45 +1449,41 @@ namespace RalleVex
 							{
 								try
 								{
-									bool flag4 = 0 == f_hStrCallEvent.CompareTo("EvtInCallAcceptedOnOffhook");
-									if (flag4)
+									if (0 == f_hStrCallEvent.CompareTo("EvtInCallAcceptedOnOffhook"))
 									{
 										cEvtInCallAcceptedOnOffhook = new BravaRio.CEvtInCallAcceptedOnOffhook();
 										cEvtInCallAcceptedOnOffhook.setSoftphoneID(f_hStrSFID);
 										cEvtInCallAcceptedOnOffhook.setCallID(f_hStrCallID);
 										cEvtInCallAcceptedOnOffhook.setHeadsetPath(f_hHeadset.m_hStrUSBHSPath);
-										array = cEvtInCallAcceptedOnOffhook.getMessageString();
+										arMessage = cEvtInCallAcceptedOnOffhook.getMessageString();
 									}
 									else
 									{
-										bool flag5 = 0 == f_hStrCallEvent.CompareTo("EvtCallOnHold");
-										if (flag5)
+										if (0 == f_hStrCallEvent.CompareTo("EvtCallOnHold"))
 										{
 											cEvtCallOnHold = new BravaRio.CEvtCallOnHold();
 											cEvtCallOnHold.setSoftphoneID(f_hStrSFID);
 											cEvtCallOnHold.setCallID(f_hStrCallID);
-											array = cEvtCallOnHold.getMessageString();
+											arMessage = cEvtCallOnHold.getMessageString();
 										}
 										else
 										{
-											bool flag6 = 0 == f_hStrCallEvent.CompareTo("EvtHeldCallResumed");
-											if (flag6)
+											if (0 == f_hStrCallEvent.CompareTo("EvtHeldCallResumed"))
 											{
 												cEvtHeldCallResumed = new BravaRio.CEvtHeldCallResumed();
 												cEvtHeldCallResumed.setSoftphoneID(f_hStrSFID);
 												cEvtHeldCallResumed.setCallID(f_hStrCallID);
-												array = cEvtHeldCallResumed.getMessageString();
+												arMessage = cEvtHeldCallResumed.getMessageString();
 												// Same 201 ms pause as in sendCallEvent before the
 												// resume event is sent.
-												Module1.Sleep(201U);
+												NativeMethods.Sleep(201U);
 											}
 										}
 									}
 									socket = softphoneFromID.getClientSocket();
-									bool flag7 = null != socket && socket.Connected && null != array;
-									if (flag7)
+									if (null != socket && socket.Connected && null != arMessage)
 									{
-										socket.Send(array);
+										socket.Send(arMessage);
 										result = true;
 									}
 									else
@@ -1668,8 +1509,7 @@ namespace RalleVex
 		/// </summary>
 		public static void getAllDataFromPDSFile(ref int f_hPortNumber, ref bool f_boLogSetting, ref List<string> f_hlstVIDSupportedHS, ref List<string> f_hlstAMSupportedHS)
 		{
-			TalsaZa.CSDKDataManager csdkdataManager = null;
-			csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
+			TalsaZa.CSDKDataManager csdkdataManager = TalsaZa.CSDKDataManager.getInstance();
 			csdkdataManager.read();
 			checked
 			{
@@ -1700,22 +1540,20 @@ namespace RalleVex
 				}
 				else
 				{
-					int num = f_hlstCallObj.Count - 1;
-					int num2 = 0;
-					while (num2 <= num)
+					int nLastIndex = f_hlstCallObj.Count - 1;
+					int nIndex = 0;
+					while (nIndex <= nLastIndex)
 					{
-						cvsfcall = f_hlstCallObj[num2];
-						bool flag = 0 != f_hStrSFID.CompareTo(cvsfcall.getSoftphoneID());
-						if (!flag)
+						cvsfcall = f_hlstCallObj[nIndex];
+						if (!(0 != f_hStrSFID.CompareTo(cvsfcall.getSoftphoneID())))
 						{
-							bool flag2 = 0 != f_hStrCallID.CompareTo(cvsfcall.getCallID());
-							if (!flag2)
+							if (!(0 != f_hStrCallID.CompareTo(cvsfcall.getCallID())))
 							{
-								result = num2;
+								result = nIndex;
 								break;
 							}
 						}
-						num2++;
+						nIndex++;
 					}
 				}
 				return result;
@@ -1742,26 +1580,23 @@ namespace RalleVex
 				}
 				else
 				{
-					int num = f_hlstCallObj.Count - 1;
-					int num2 = 0;
-					while (num2 <= num)
+					int nLastIndex = f_hlstCallObj.Count - 1;
+					int nIndex = 0;
+					while (nIndex <= nLastIndex)
 					{
-						cvsfcall = f_hlstCallObj[num2];
-						bool flag = !cvsfcall.isConferenceCall();
-						if (!flag)
+						cvsfcall = f_hlstCallObj[nIndex];
+						if (cvsfcall.isConferenceCall())
 						{
-							bool flag2 = 0 != f_hStrSFID.CompareTo(cvsfcall.getSoftphoneID());
-							if (!flag2)
+							if (!(0 != f_hStrSFID.CompareTo(cvsfcall.getSoftphoneID())))
 							{
-								bool flag3 = 0 != f_hStrConfCallID.CompareTo(cvsfcall.getConfCallID());
-								if (!flag3)
+								if (!(0 != f_hStrConfCallID.CompareTo(cvsfcall.getConfCallID())))
 								{
-									result = num2;
+									result = nIndex;
 									break;
 								}
 							}
 						}
-						num2++;
+						nIndex++;
 					}
 				}
 				return result;
@@ -1777,20 +1612,19 @@ namespace RalleVex
 		{
 			checked
 			{
-				int num = f_hlstCallObj.Count - 1;
+				int nLastIndex = f_hlstCallObj.Count - 1;
 				CVSFCall cvsfcall = null;
 				int result = -1;
-				int num2 = 0;
-				while (num2 <= num)
+				int nIndex = 0;
+				while (nIndex <= nLastIndex)
 				{
-					cvsfcall = f_hlstCallObj[num2];
-					bool flag = cvsfcall.getCallState() == f_eCallState;
-					if (flag)
+					cvsfcall = f_hlstCallObj[nIndex];
+					if (cvsfcall.getCallState() == f_eCallState)
 					{
-						result = num2;
+						result = nIndex;
 						break;
 					}
-					num2++;
+					nIndex++;
 				}
 				return result;
 			}
@@ -1798,42 +1632,32 @@ namespace RalleVex
 
 		private static string getCurrentHSUVersion()
 		{
-			string text = null;
-			string result = null;
-			text = null;
 			// "1.0" is overwritten, because getValueFromRegistry first sets its output to empty.
 			// What comes back is the registry value, an empty string when the key is missing, or
 			// an exception message when the read fails.
-			result = "1.0";
-			text = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.PELTEZA_REGISTRY_KEY_PATH, IxbeDor.CSDKStringDefines.HSU_CONFIGS_REGISTRY_KEY_PATH);
-			CSDKCoreAuxFuncns.getValueFromRegistry(text, IxbeDor.CSDKStringDefines.HSU_REGISTRY_KEY_CURRENT_VERSION, ref result);
+			string result = "1.0";
+			string hStrKeyPath = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.PELTEZA_REGISTRY_KEY_PATH, IxbeDor.CSDKStringDefines.HSU_CONFIGS_REGISTRY_KEY_PATH);
+			CSDKCoreAuxFuncns.getValueFromRegistry(hStrKeyPath, IxbeDor.CSDKStringDefines.HSU_REGISTRY_KEY_CURRENT_VERSION, ref result);
 			return result;
 		}
 
 		private static string getSupportedHSUVersion()
 		{
-			string text = null;
-			string text2 = null;
-			string result = null;
-			text = null;
-			text2 = null;
-			result = "1.0";
-			text = string.Empty;
-			text2 = string.Empty;
-			text2 = Application.ExecutablePath;
+			string result = "1.0";
+			string hStrKeyPath = string.Empty;
+			string hStrExecutablePath = Application.ExecutablePath;
 			// When the executable path contains the VXME folder name, the minimum supported
 			// version is read from the registry key used for that package instead of the SDK
 			// configuration key.
-			bool flag = text2.Contains(IxbeDor.CSDKStringDefines.SDK_FOR_VXME_FOLDER_NAME);
-			if (flag)
+			if (hStrExecutablePath.Contains(IxbeDor.CSDKStringDefines.SDK_FOR_VXME_FOLDER_NAME))
 			{
-				text = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.REGISTRY_KEY_CISCO_UNI_COMM, IxbeDor.CSDKStringDefines.REGISTRY_KEY_PELTEZA_PLI_FOR_VXME);
+				hStrKeyPath = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.REGISTRY_KEY_CISCO_UNI_COMM, IxbeDor.CSDKStringDefines.REGISTRY_KEY_PELTEZA_PLI_FOR_VXME);
 			}
 			else
 			{
-				text = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.PELTEZA_REGISTRY_KEY_PATH, IxbeDor.CSDKStringDefines.SFSDK_CONFIGS_REGISTRY_KEY_PATH);
+				hStrKeyPath = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.PELTEZA_REGISTRY_KEY_PATH, IxbeDor.CSDKStringDefines.SFSDK_CONFIGS_REGISTRY_KEY_PATH);
 			}
-			CSDKCoreAuxFuncns.getValueFromRegistry(text, IxbeDor.CSDKStringDefines.SFSDK_REGISTRY_KEY_MIN_HSU_VERSION_SUPPORTED, ref result);
+			CSDKCoreAuxFuncns.getValueFromRegistry(hStrKeyPath, IxbeDor.CSDKStringDefines.SFSDK_REGISTRY_KEY_MIN_HSU_VERSION_SUPPORTED, ref result);
 			return result;
 		}
 
@@ -1844,52 +1668,46 @@ namespace RalleVex
 		/// existing key gives a null output and a true result. A non-string value throws on the
 		/// cast and takes the exception path.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		private static bool getValueFromRegistry(string f_hStrRegKeyPath, string f_hStrRegKey, ref string f_hStrValue)
 		{
-			RegistryKey registryKey = null;
-			RegistryKey registryKey2 = null;
+			RegistryKey hLocalMachine = null;
+			RegistryKey hSubKey = null;
 			f_hStrValue = string.Empty;
 			bool result = true;
-			registryKey = null;
-			registryKey2 = null;
-			string key = null;
-			object value = null;
-			Exception ex = null;
+			string hStrValue = null;
+			object hValue = null;
 			try
 			{
-				key = "";
-				registryKey = Registry.LocalMachine;
-				registryKey2 = registryKey.OpenSubKey(f_hStrRegKeyPath);
-				bool flag = null != registryKey2;
-				if (flag)
+				hStrValue = "";
+				hLocalMachine = Registry.LocalMachine;
+				hSubKey = hLocalMachine.OpenSubKey(f_hStrRegKeyPath);
+				if (null != hSubKey)
 				{
-					value = registryKey2.GetValue(f_hStrRegKey);
-					key = (string)value;
-					f_hStrValue = key;
+					hValue = hSubKey.GetValue(f_hStrRegKey);
+					hStrValue = (string)hValue;
+					f_hStrValue = hStrValue;
 				}
 				else
 				{
 					result = false;
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception hException)
 			{
-				ex = ex2;
-				f_hStrValue = ex.Message;
+				f_hStrValue = hException.Message;
 				result = false;
 			}
 			finally
 			{
 				// Both keys are closed in finally, so they are released on the exception path as
 				// well.
-				if (null != registryKey2)
+				if (null != hSubKey)
 				{
-					registryKey2.Close();
+					hSubKey.Close();
 				}
-				if (null != registryKey)
+				if (null != hLocalMachine)
 				{
-					registryKey.Close();
+					hLocalMachine.Close();
 				}
 			}
 			return result;
@@ -1903,12 +1721,10 @@ namespace RalleVex
 		/// </summary>
 		private static int compareVersions(string f_hStrVersion1, string f_hStrVersion2)
 		{
-			Version version = null;
-			Version other = null;
+			Version hVersion1 = null;
+			Version hVersion2 = null;
 			checked
 			{
-				version = null;
-				other = null;
 				int result;
 				if (string.IsNullOrEmpty(f_hStrVersion1) && string.IsNullOrEmpty(f_hStrVersion2))
 				{
@@ -1924,10 +1740,9 @@ namespace RalleVex
 				}
 				else
 				{
-					version = new Version(f_hStrVersion1);
-					other = new Version(f_hStrVersion2);
-					int num = version.CompareTo(other);
-					result = num;
+					hVersion1 = new Version(f_hStrVersion1);
+					hVersion2 = new Version(f_hStrVersion2);
+					result = hVersion1.CompareTo(hVersion2);
 				}
 				return result;
 			}
@@ -1939,19 +1754,14 @@ namespace RalleVex
 		/// </summary>
 		private static string getHSUInstallLocn()
 		{
-			string text = null;
-			string text2 = null;
-			text = string.Empty;
-			text = string.Format("{0}\\{1}\\{2}\\", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), TortaDex.CPeltezaStrings.ORGANIZATION_FOLDER_NAME, IxbeDor.CSDKStringDefines.SDK_CORE_INSTALL_FOLDER_NAME);
-			bool flag = !Directory.Exists(text);
+			string hStrInstallFolder = string.Format("{0}\\{1}\\{2}\\", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), TortaDex.CPeltezaStrings.ORGANIZATION_FOLDER_NAME, IxbeDor.CSDKStringDefines.SDK_CORE_INSTALL_FOLDER_NAME);
 			checked
 			{
-				if (flag)
+				if (!Directory.Exists(hStrInstallFolder))
 				{
-					Directory.CreateDirectory(text);
+					Directory.CreateDirectory(hStrInstallFolder);
 				}
-				text2 = text;
-				return text2;
+				return hStrInstallFolder;
 			}
 		}
 
@@ -1962,21 +1772,15 @@ namespace RalleVex
 		/// </summary>
 		private static XmlNode isSFInfoAdded(XmlDocument f_hXmlDocument, int f_nNewSFID)
 		{
-			string name = IxbeDor.CSDKPDSStrings.VSFINFO_SF_NODE;
-			XmlNodeList elementsByTagName = f_hXmlDocument.GetElementsByTagName(name);
+			string hStrNodeName = IxbeDor.CSDKPDSStrings.VSFINFO_SF_NODE;
+			XmlNodeList elementsByTagName = f_hXmlDocument.GetElementsByTagName(hStrNodeName);
 			XmlNode xmlNode = null;
-			string name2 = null;
+			string hStrAttributeName = null;
 			XmlAttributeCollection xmlAttributeCollection = null;
 			XmlAttribute xmlAttribute = null;
 			XmlNode result = null;
-			xmlNode = null;
-			name2 = null;
-			xmlAttributeCollection = null;
-			xmlAttribute = null;
-			result = null;
 			checked
 			{
-				XmlNode result2;
 				if (null != elementsByTagName)
 				{
 					IEnumerator enumerator = elementsByTagName.GetEnumerator();
@@ -1985,20 +1789,16 @@ namespace RalleVex
 						while (enumerator.MoveNext())
 						{
 							xmlNode = (XmlNode)enumerator.Current;
-							name2 = IxbeDor.CSDKPDSStrings.VSFINFO_SFID_ATTRIBUTE;
+							hStrAttributeName = IxbeDor.CSDKPDSStrings.VSFINFO_SFID_ATTRIBUTE;
 							xmlAttributeCollection = xmlNode.Attributes;
-							bool flag = xmlAttributeCollection.Count > 0;
-							if (flag)
+							if (xmlAttributeCollection.Count > 0)
 							{
-								xmlAttribute = xmlNode.Attributes[name2];
-								bool flag2 = null == xmlAttribute;
-								if (flag2)
+								xmlAttribute = xmlNode.Attributes[hStrAttributeName];
+								if (null == xmlAttribute)
 								{
 									continue;
 								}
-								int num = f_nNewSFID;
-								bool flag3 = xmlAttribute.Value == num.ToString();
-								if (flag3)
+								if (xmlAttribute.Value == f_nNewSFID.ToString())
 								{
 									result = xmlNode;
 									break;
@@ -2017,8 +1817,7 @@ namespace RalleVex
 						}
 					}
 				}
-				result2 = result;
-				return result2;
+				return result;
 			}
 		}
 
@@ -2032,11 +1831,8 @@ namespace RalleVex
 		/// </summary>
 		private static void createDefaultVSFInfoFile()
 		{
-			XmlTextWriter xmlTextWriter = null;
-			string text = null;
-			xmlTextWriter = null;
-			text = CSDKCoreAuxFuncns.getVSFInfoFileName();
-			xmlTextWriter = new XmlTextWriter(text, Encoding.UTF8);
+			string hStrFileName = CSDKCoreAuxFuncns.getVSFInfoFileName();
+			XmlTextWriter xmlTextWriter = new XmlTextWriter(hStrFileName, Encoding.UTF8);
 			xmlTextWriter.WriteStartDocument();
 			xmlTextWriter.Formatting = Formatting.Indented;
 			checked

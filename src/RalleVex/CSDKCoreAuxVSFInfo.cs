@@ -13,10 +13,9 @@ namespace RalleVex
 		/// </summary>
 		public static bool isHeadSetupInstalled()
 		{
-			string text = null;
-			string value = null;
-			text = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.PELTEZA_REGISTRY_KEY_PATH, IxbeDor.CSDKStringDefines.HSU_CONFIGS_REGISTRY_KEY_PATH);
-			return CSDKCoreAuxFuncns.getValueFromRegistry(text, IxbeDor.CSDKStringDefines.HSU_REGISTRY_KEY_CURRENT_VERSION, ref value);
+			string hStrValue = null;
+			string hStrKeyPath = string.Format("{0}{1}", IxbeDor.CSDKStringDefines.PELTEZA_REGISTRY_KEY_PATH, IxbeDor.CSDKStringDefines.HSU_CONFIGS_REGISTRY_KEY_PATH);
+			return CSDKCoreAuxFuncns.getValueFromRegistry(hStrKeyPath, IxbeDor.CSDKStringDefines.HSU_REGISTRY_KEY_CURRENT_VERSION, ref hStrValue);
 		}
 
 		/// <summary>
@@ -88,13 +87,13 @@ namespace RalleVex
 		/// </summary>
 		public static void storeLastCalledUser(string f_hStrSFID, string f_hStrUserName)
 		{
-			int num = 0;
-			if (!int.TryParse(f_hStrSFID, out num))
+			int nSFID = 0;
+			if (!int.TryParse(f_hStrSFID, out nSFID))
 			{
 				return;
 			}
 			XmlDocument xmlDocument = CSDKCoreAuxFuncns.loadVSFInfoFile();
-			XmlNode xmlNode = CSDKCoreAuxFuncns.isSFInfoAdded(xmlDocument, num);
+			XmlNode xmlNode = CSDKCoreAuxFuncns.isSFInfoAdded(xmlDocument, nSFID);
 			if (null != xmlNode)
 			{
 				XmlNode lastCalled = xmlNode[IxbeDor.CSDKPDSStrings.VSFINFO_LAST_CALLED_USER] ?? xmlNode.AppendChild(xmlDocument.CreateElement(IxbeDor.CSDKPDSStrings.VSFINFO_LAST_CALLED_USER));
@@ -112,7 +111,7 @@ namespace RalleVex
 	/// <summary>
 	/// The kernel32 functions the helpers call.
 	/// </summary>
-	internal static class Module1
+	internal static class NativeMethods
 	{
 		[DllImport("kernel32.dll")]
 		public static extern void Sleep(uint dwMilliseconds);

@@ -5,7 +5,7 @@ namespace RalleVex
 {
     /// <summary>
     /// One call of one softphone. For a conference call the state given to the constructor is
-    /// ignored and the call starts as CS_Active.
+    /// ignored and the call starts as ECS_CONNECTED.
     /// </summary>
     public class CVSFCall : IDisposable
     {
@@ -26,7 +26,7 @@ namespace RalleVex
             m_boConferenceCall = f_boConferenceCall;
             if(m_boConferenceCall == true)
             {
-                m_eCallState = CallState.CS_Active;
+                m_eCallState = CallState.ECS_CONNECTED;
             }
             else
             {
