@@ -61,7 +61,6 @@ namespace TalsaZa
         /// Read all config file stored at PDS folder
         /// </summary>
         /// <returns></returns>
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool read()
         {            
              bool f_boRetValue = readPDSFile();
@@ -94,12 +93,12 @@ namespace TalsaZa
         void createDefaultXmlFile()
         {
             XmlTextWriter f_hTxtWrtr = null;
-            string f_hStrValue = null, f_hStrAvailability = null, f_hStrFirmwarID = null;
+            string f_hStrValue = null, f_hStrVID = null, f_hStrModel = null;
             List<string>.Enumerator ef_hEnumerator;
             CSDKPDSData f_hPdsData = null;
 
-            f_hStrFirmwarID = null;
-            f_hStrAvailability = null;
+            f_hStrModel = null;
+            f_hStrVID = null;
             f_hStrValue = null;
 
             writeToLog("TalsaZa::CSDKDataManager::createDefaultXmlFile", "Start");
@@ -131,8 +130,8 @@ namespace TalsaZa
             ef_hEnumerator = m_hAppPDSData.m_hlstStrVIDSupportedHS.GetEnumerator();
             while (ef_hEnumerator.MoveNext())
             {
-                f_hStrAvailability = ef_hEnumerator.Current;
-                f_hTxtWrtr.WriteElementString(CSDKPDSStrings.XMLTAG_HS_VID_SUB_NODE, f_hStrAvailability);
+                f_hStrVID = ef_hEnumerator.Current;
+                f_hTxtWrtr.WriteElementString(CSDKPDSStrings.XMLTAG_HS_VID_SUB_NODE, f_hStrVID);
             }
             f_hTxtWrtr.WriteEndElement();
 
@@ -153,8 +152,8 @@ namespace TalsaZa
             ef_hEnumerator = m_hAppPDSData.m_hlstAMSupportedHS.GetEnumerator();
             while (ef_hEnumerator.MoveNext())
             {
-                f_hStrFirmwarID = ef_hEnumerator.Current;
-                f_hTxtWrtr.WriteElementString(CSDKPDSStrings.XMLTAG_SUBNODE_AM_SUPPORTED_HS_NAME, f_hStrFirmwarID);
+                f_hStrModel = ef_hEnumerator.Current;
+                f_hTxtWrtr.WriteElementString(CSDKPDSStrings.XMLTAG_SUBNODE_AM_SUPPORTED_HS_NAME, f_hStrModel);
             }
             f_hTxtWrtr.WriteEndElement();
 

@@ -38,15 +38,13 @@ namespace TalsaZa
         /// </summary>
         public void assignDefaultValues()
         {
-            string f_hOnOff = null, f_hModeliOn = null;
-            f_hOnOff = null;
-            f_hModeliOn = null;
+            string f_hStrDefaultLogging = null, f_hStrLoggingEnabled = null;
             m_nXMLMsgListenerPort = Convert.ToInt32(IxbeDor.CSDKPDSStrings.DEFAULTSTRING_SFSDK_PORT_NUMBER);
-            f_hOnOff = IxbeDor.CSDKPDSStrings.DEFAULTTAG_SFSDK_LOGGING_ENABLED;
-            f_hModeliOn = IxbeDor.CSDKPDSStrings.VALUETAG_SFSDK_LOGGING_ENABLED;
+            f_hStrDefaultLogging = IxbeDor.CSDKPDSStrings.DEFAULTTAG_SFSDK_LOGGING_ENABLED;
+            f_hStrLoggingEnabled = IxbeDor.CSDKPDSStrings.VALUETAG_SFSDK_LOGGING_ENABLED;
             // Uses a case-sensitive ordinal-style compare, so "yes" would not turn logging on.
             // With the defaults this compares "No" with "Yes" and logging ends up off.
-            if (0 == string.Compare(f_hOnOff, f_hModeliOn))
+            if (0 == string.Compare(f_hStrDefaultLogging, f_hStrLoggingEnabled))
             {
                 m_boLogEntriesToFile = true;
             }
