@@ -828,7 +828,7 @@ namespace RalleVex
 
                 switch (nMessage)
                 {
-                    case (int)IxbeDor.CWinMsgDef.WM_SFSDK_XML_RECV:
+                    case IxbeDor.CWinMsgDef.WM_SFSDK_XML_RECV:
                         processMessage();
                         break;
 
@@ -3051,7 +3051,7 @@ namespace RalleVex
 
             m_hHSManager.setThisDeviceAsActive(false);
 
-            if ((int)SDKCoreState.EIdle == (int)getAppState())
+            if (SDKCoreState.EIdle == getAppState())
             {
                 if (0 < m_nHeldCallCount)
                 {
