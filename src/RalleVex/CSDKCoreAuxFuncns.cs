@@ -878,7 +878,6 @@ namespace RalleVex
 				}
 				else
 				{
-					ixmlMessageInterface = null;
 					if (f_boHSConnected)
 					{
 						cEvtHeadsetConnected = new BravaRio.CEvtHeadsetConnected();
