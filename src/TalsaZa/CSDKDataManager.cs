@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using IxbeDor;
 
